@@ -1,0 +1,8 @@
+public partial class Process_CheckList
+{
+    protected global::System.Web.UI.WebControls.HyperLink hlPrint;
+    protected global::System.Web.UI.WebControls.TextBox txtKeyword;
+    protected global::System.Web.UI.WebControls.LinkButton lnbSearch;
+    protected global::System.Web.UI.WebControls.GridView GridView1;
+    protected global::Wuqi.Webdiyer.AspNetPager ListPager;
+}
