@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using SolneLia.Api.Office;
 
 namespace SolneLia.Office.Attendance
 {

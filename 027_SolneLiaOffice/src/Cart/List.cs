@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Cart
 {
+    using String = System.String;
     /// <summary>
     /// One Cart_List row held in memory. Each property maps onto one column of the table.
     /// CreateDate and ModifyDate are kept as strings and become dates only when the provider sends

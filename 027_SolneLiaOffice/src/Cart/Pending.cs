@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Cart
 {
+    using String = System.String;
     /// <summary>
     /// One Cart_Pending row. Apart from the key, every value is a string. Only CreateDate is sent
     /// as a DateTime, while OrderDate and SpecialPrice are sent as text.

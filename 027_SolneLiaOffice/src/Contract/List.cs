@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Contract
 {
+    using String = System.String;
     /// <summary>
     /// Holds one Contract_List row in its fields. Each data method opens its own connection and
     /// closes it in a finally block, so no connection outlives a call.

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 namespace SolneLia.Office.Epidemic
 {	
+    using String = System.String;
 	/// <summary>
 	/// One row of Epidemic_List. Every property maps to a column of the same name, and GetData,
 	/// InsertData and UpdateData read or write all of them together, so a new column must be added

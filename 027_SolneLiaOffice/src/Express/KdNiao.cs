@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 namespace SolneLia.Office.Express
 {
+    using String = System.String;
     /// <summary>
     /// Holds the gateway settings and one shipment's carrier code and tracking number. AppID,
     /// KeyCode, Gateway, ShipperCode and LogisticCode must be set before either getOrderTraces

@@ -6,6 +6,7 @@ using System.Web;
 
 namespace SolneLia.Office.Group
 {
+    using String = System.String;
     /// <summary>
     /// Holds one Group_List row in memory. Integer fields start at 0 and text fields at null until
     /// they are set or loaded by GetData.

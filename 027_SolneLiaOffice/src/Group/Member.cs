@@ -5,6 +5,7 @@ using System.Web;
 
 namespace SolneLia.Office.Group
 {
+    using String = System.String;
     /// <summary>
     /// Holds one Group_Member contact row. fk_Group holds the id of the group the member belongs
     /// to. Integer fields default to 0 and text fields to null.

@@ -91,7 +91,7 @@ public class Address
     public void GetData(int id)
     {
         //创建一个对象并初始化
-        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Api.Connection.ConnString());
+        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Office.Connection.ConnString());
 
         //声明异常捕获块
         try
@@ -137,7 +137,7 @@ public class Address
     public int InsertData()
     {
         //创建一个对象并初始化
-        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Api.Connection.ConnString());
+        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Office.Connection.ConnString());
 
         //声明异常捕获块
         try
@@ -196,7 +196,7 @@ public class Address
     public void UpdateData(int id)
     {
         //创建一个对象并初始化
-        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Api.Connection.ConnString());
+        System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(SolneLia.Office.Connection.ConnString());
 
         //声明异常捕获块
         try
@@ -242,7 +242,7 @@ public class Address
         /// </summary>
         public void DeleteData(int id)
 {
-  SolneLia.Api.Sql.SqlQuery("delete from Member_Address where pk_Address="+id+"");
+  SolneLia.Office.Sql.SqlQuery("delete from Member_Address where pk_Address="+id+"");
 }
 
 }

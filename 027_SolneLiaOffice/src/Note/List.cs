@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Note
 {
+    using String = System.String;
     /// <summary>
     /// One instance holds one Note_List row. The fields mirror the table columns, and the same
     /// object is used to load, insert and update that row.

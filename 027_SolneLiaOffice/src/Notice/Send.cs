@@ -140,7 +140,7 @@ namespace SolneLia.Office.Notice
             if (newId > 0)
             {
                 // Every row of User_List becomes a recipient, with no other filter.
-                DataTable dt = SolneLia.Office.Notice.Sql.SqlQueryDS(
+                DataTable dt = SolneLia.Office.Sql.SqlQueryDS(
                     "select pk_User,fk_Department from User_List").Tables[0];
 
                 if (dt.Rows.Count > 0)

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Order
 {
+    using String = System.String;
 	/// <summary>
 	/// Holds one row of Order_Item and follows the same pattern as Plan.List: columns map to
 	/// properties by name, and dates are kept as strings.

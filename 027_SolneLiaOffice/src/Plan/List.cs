@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Plan
 {
+    using String = System.String;
 	/// <summary>
 	/// Holds one row of Plan_List. Each property maps to the column with the same name. Dates are
 	/// kept as strings, both when they are read and when they are sent back as DateTime parameters.

@@ -5,7 +5,6 @@ using System.Web.Services;
 using System.Collections.Generic;
 using System.Web;
 using SolneLia.Api;
-using SolneLia.Services;
 
 
 namespace SolneLia.Office.Project

@@ -4,7 +4,6 @@ using System.Data;
 using System.Web.Services;
 using System.Web;
 using SolneLia.Api;
-using SolneLia.Services;
 
 namespace SolneLia.Office.Project
 {

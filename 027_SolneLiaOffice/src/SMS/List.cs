@@ -8,6 +8,7 @@ using System.Web;
 
 namespace SolneLia.Office.SMS
 {
+    using String = System.String;
 	#region Object.SMS_List
 
 	/// <summary>

@@ -7,6 +7,7 @@ using System.Web;
 
 namespace SolneLia.Office.SMS
 {
+    using String = System.String;
 	#region Object.SMS_Log
 
 	/// <summary>

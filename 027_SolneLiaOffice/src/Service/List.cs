@@ -4,11 +4,11 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using System.Web;
-using SolneLia.General;
 using SolneLia.Api;
 
 namespace SolneLia.Office.Service
 {
+    using String = System.String;
     /// <summary>
     /// Holds one row of Service_List, with one field per column. The integer keys and IDs start at
     /// 0 and the strings at null until they are set or loaded.

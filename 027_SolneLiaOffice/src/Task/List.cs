@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Task
 {
+    using String = System.String;
 	/// <summary>
 	/// Summary description for List.
 	/// </summary>

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Workflow
 {
+    using String = System.String;
     /// <summary>
     /// One row of Workflow_List held in memory. Each property maps to the column of the same name.
     /// The date fields hold text and become DateTime only when written back.

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Workflow
 {
+    using String = System.String;
     /// <summary>
     /// One row of Workflow_Log, holding OldDescription and Description side by side for a workflow
     /// and step. It follows the same load, insert, update and delete pattern as List.

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Workflow
 {
+    using String = System.String;
     /// <summary>
     /// One row of Workflow_Receiver. It ties a workflow, template, step and signature to a user and
     /// department, with IsCheck, CheckDate and Note for that person's review.

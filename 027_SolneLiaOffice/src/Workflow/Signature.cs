@@ -10,6 +10,7 @@ using System.Data.SqlClient;
 
 namespace SolneLia.Office.Workflow
 {
+    using String = System.String;
 	/// <summary>
 	/// 电子签章
 	/// </summary>

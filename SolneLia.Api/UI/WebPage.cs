@@ -1,0 +1,11 @@
+using System.Web.UI;
+
+namespace SolneLia.Api.UI
+{
+    /// <summary>
+    /// Base of the public-site pages.
+    /// </summary>
+    public class WebPage : Page
+    {
+    }
+}
