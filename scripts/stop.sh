@@ -1,0 +1,5 @@
+#!/bin/bash
+# Stops what scripts/start.sh started.
+cd "$(dirname "$0")/.."
+scripts/site.sh stop Office 8090 9090
+scripts/db.sh stop
