@@ -174,6 +174,12 @@ from Supplier_List a
 left join User_List u on a.fk_User = u.pk_User
 GO
 
+create view View_Supplier_Follow as
+select a.*, isnull(s.FullName, '') as SupplierName
+from Supplier_Follow a
+left join Supplier_List s on a.fk_Supplier = s.pk_Supplier
+GO
+
 create view View_User_List as
 select a.*, isnull(d.Title, '') as DepartmentName, isnull(r.Title, '') as RoleName
 from User_List a

@@ -8,6 +8,7 @@ started=0
 [ -f .run/sqlserver.pid ] && kill -0 "$(cat .run/sqlserver.pid)" 2>/dev/null || started=1
 scripts/db.sh start || exit 1
 scripts/site.sh start Office 8090 9090 || exit 1
+scripts/site.sh start Web 8091 9091 || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
 MONO_IOMAP=all mono "$RUNNER" tests/SolneLia.Tests/bin/Release/net48/SolneLia.Tests.dll --noresult --noheader > .run/test.log 2>&1
 status=$?

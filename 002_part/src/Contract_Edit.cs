@@ -4,6 +4,9 @@ using System.Data.SqlClient;
 using SolneLia.Office;
 using SolneLia.Api.Text;
 using SolneLia.Api.File;
+using Contract = SolneLia.Office.Contract;
+using Customer = SolneLia.Office.Customer;
+using Order = SolneLia.Office.Order;
 
 public class Contract_Edit : SolneLia.Api.UI.MyPage, System.Web.SessionState.IRequiresSessionState
 {
@@ -109,6 +112,7 @@ public class Contract_Edit : SolneLia.Api.UI.MyPage, System.Web.SessionState.IRe
         txtEndDate.Text = DateTime.Parse(cl.EndDate).ToString("yyyy-MM-dd");
         txtNote.Text = cl.Note;
         txtContent.Text = cl.Description;
+        txtFilePath.Text = cl.FilePath;
         
         hlCustomer.Visible = true;
         hlCustomer.NavigateUrl = "../Customer/Edit.aspx?id=" + Security.EncryptString(txtReceiverID.Text.Trim()) + "&active=121,122";

@@ -6,11 +6,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SolneLia.Office;
+using Member = SolneLia.Office.Member;
 using SolneLia.Api.Web;
-using SolneLia.Api.Mail;
 using System.Text;
 using SolneLia.Api.Text;
-using SolneLia.Api.Http;
 
 public partial class Default_Chat : WebUI.Page
 {

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using SolneLia.Office;
+using Member = SolneLia.Office.Member;
 using SolneLia.Api.Web;
 
 public partial class Default_Forgot : WebUI.Page

@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SolneLia.Office;
+using Member = SolneLia.Office.Member;
 using SolneLia.Api.Web;
 public partial class Default_MemberEdit : WebUI.Page
 {

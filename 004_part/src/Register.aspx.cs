@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using SolneLia.Office;
+using Member = SolneLia.Office.Member;
 
 public partial class Default_Register : WebUI.Page
 {
@@ -50,7 +51,7 @@ public partial class Default_Register : WebUI.Page
         {
             Util.ShowMsg(this.Page, UpdatePanel1, "请输入正确的手机号"); return;
         }
-        if (Sql.IsExist("Member_List", "UserName", uid, "Phone1='" + txtPhone.Text.Trim().Replace("'", "''") + "'"))
+        if (Sql.IsExist("Member_List", "UserName", uid) || Sql.IsExist("Member_List", "Phone1", txtPhone.Text.Trim()))
         {
             Util.ShowMsg(this.Page, UpdatePanel1, "用户名或手机号已存在"); return;
         }

@@ -181,6 +181,7 @@ public class Invoice_Edit : MyPage, IRequiresSessionState
                 this.txtAmount.Text = list3.Amount.ToString("N2");
                 this.txtStartDate.Text = DateTime.Parse(list3.StartDate).ToString("yyyy-MM-dd");
                 this.txtContent.Text = list3.Description;
+                this.txtFilePath.Text = list3.FilePath;
                 this.hlCustomer.Visible = true;
                 this.hlCustomer.NavigateUrl = "../Customer/Edit.aspx?id=" + Security.EncryptString(this.txtReceiverID.Text.Trim()) + "&active=121,122";
                 base.Title = "发票编辑：" + this.txtTitle.Text.Trim();

@@ -9,6 +9,8 @@ using System.Web.UI.WebControls.WebParts;
 using SolneLia.Api.UI;
 using SolneLia.Api.Text;
 using SolneLia.Office;
+using Project = SolneLia.Office.Project;
+using Customer = SolneLia.Office.Customer;
 
 
 public partial class Project_Edit : MyPage

@@ -4,13 +4,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using SolneLia.Api.IO;
 using SolneLia.Api.Text;
 using SolneLia.Api.Web;
 using SolneLia.Api.UI;
 using SolneLia.Office;
 using SolneLia.Office.Sys;
-using SolneLia.Office.Company;
 using SolneLia.Office.Project;
 
 public class Project_ItemEdit : SolneLia.Api.UI.MyPage, System.Web.SessionState.IRequiresSessionState

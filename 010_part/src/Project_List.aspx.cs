@@ -5,8 +5,6 @@ using System.Web;
 using System.Web.Security;
 using SolneLia.Api.UI;
 using SolneLia.Api.Text;
-using SolneLia.Api.Robot;
-using SolneLia.Api.Sys;
 using SolneLia.Office;
 
 public partial class Project_List : MyPage

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web.Security;
 using SolneLia.Api.UI;
 using SolneLia.Api.Text;
-using SolneLia.Api.Sys;
 using SolneLia.Office;
 
 public partial class Project_Report : MyPage

@@ -87,7 +87,7 @@ public partial class Project_View : MyPage
         SolneLia.Office.Project.List project = new SolneLia.Office.Project.List();
         project.DeleteData(int.Parse(ViewState["pk_Project"].ToString()));
 
-        string sqlstr = project.pk_Project.ToString();
+        string sqlstr = ViewState["pk_Project"].ToString();
         Sql.SqlQuery("delete from Project_Item where fk_Project=" + sqlstr + " delete from Project_Member where fk_Project=" + sqlstr + " delete from Project_Follow where fk_Project=" + sqlstr + "");
 
         Script.RunScript(this, "window.parent.location.href='" + HttpUtility.JavaScriptStringEncode("List.aspx?active=" + HttpUtility.UrlEncode(Request.QueryString["active"] ?? "")) + "'");

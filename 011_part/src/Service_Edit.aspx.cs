@@ -9,6 +9,7 @@ using SolneLia.Api.Text;
 using SolneLia.Office;
 using SolneLia.Office.Sys;
 using SolneLia.Office.Service;
+using Customer = SolneLia.Office.Customer;
 
 public partial class Service_Edit : MyPage
 {

@@ -8,6 +8,7 @@ using SolneLia.Api.UI;
 using SolneLia.Office;
 using SolneLia.Office.Sys;
 using SolneLia.Office.Service;
+using Service = SolneLia.Office.Service;
 
 public partial class Service_FAQ : MyPage
 {    

@@ -7,6 +7,7 @@ using SolneLia.Api.Text;
 using SolneLia.Api.UI;
 using SolneLia.Office;
 using SolneLia.Office.Sys;
+using Service = SolneLia.Office.Service;
 
 public partial class Service_FAQEdit : MyPage
 {

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using SolneLia.Api.UI;
 using SolneLia.Api.File;
-using SolneLia.Api.Common;
 using SolneLia.Api.Text;
 using SolneLia.Office;
 using SolneLia.Office.Sys;

@@ -6,13 +6,10 @@ using System.Web.UI.WebControls;
 using System.Data;
 
 using SolneLia;
-using SolneLia.Api.IO;
 using SolneLia.Api.UI;
 using SolneLia.Api.File;
 using SolneLia.Api.Text;
 using SolneLia.Office;
-using SolneLia.Office.Data;
-using SolneLia.Api.EasyUI;
 
 public partial class Order_Item : SolneLia.Api.UI.MyPage
 {

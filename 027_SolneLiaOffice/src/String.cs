@@ -28,10 +28,10 @@ namespace SolneLia.Office
             return 20;
         }
 
-        //alert box; kind is danger, success, warning or info
+        //alert box; kind is danger, success, warning or info, and the message is HTML
         public static string ShowAlert(string kind, string message)
         {
-            return "<div class=\"alert alert-" + kind + "\">" + HttpUtility.HtmlEncode(message) + "</div>";
+            return "<div class=\"alert alert-" + kind + "\">" + message + "</div>";
         }
 
         //the delete button of a grid row asks before it posts back

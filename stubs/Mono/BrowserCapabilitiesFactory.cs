@@ -6,6 +6,8 @@
 // factory, and its adapter entries (assembly-qualified control type name -> adapter type name, the
 // .NET form) become the Type -> Type entries Mono's Control.ResolveAdapter reads.
 // Mono looks for adapters only once Request.Browser exists or when the site has an App_Browsers file.
+// A site whose application class has no Application_Start lists BrowserCapabilitiesModule in
+// web.config httpModules: it calls Register() once and reads Request.Browser at each request's start.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -76,6 +78,28 @@ namespace ASP
                 }
                 return caps;
             }
+        }
+    }
+
+    public class BrowserCapabilitiesModule : IHttpModule
+    {
+        private static bool registered;
+
+        public void Init(HttpApplication app)
+        {
+            lock (typeof(BrowserCapabilitiesModule))
+            {
+                if (!registered)
+                {
+                    BrowserCapabilitiesFactory.Register();
+                    registered = true;
+                }
+            }
+            app.BeginRequest += delegate { HttpBrowserCapabilities caps = app.Request.Browser; };
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

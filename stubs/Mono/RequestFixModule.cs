@@ -1,10 +1,12 @@
-// Works around two differences of Mono's System.Web from .NET's, for both sites (web.config
-// httpModules): the Content-Type header gets no charset unless Response.Charset is touched, and a
+// Works around three differences of Mono's System.Web from .NET's, for both sites (web.config
+// httpModules): the Content-Type header gets no charset unless Response.Charset is touched; a
 // URL whose case differs from the file name is not found, because file names are case-sensitive
-// here. Such a request is rewritten to the file whose name matches when case is ignored.
+// here, so such a request is rewritten to the file whose name matches when case is ignored; and
+// Response.Redirect sends non-ASCII characters raw in the Location header, where .NET escapes them.
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace ASP
@@ -36,6 +38,14 @@ namespace ASP
                     virtualPath += "/" + match;
                 }
                 context.RewritePath(virtualPath, context.Request.PathInfo, context.Request.QueryString.ToString());
+            };
+            app.PreSendRequestHeaders += delegate
+            {
+                string location = app.Response.RedirectLocation;
+                if (location != null)
+                {
+                    app.Response.RedirectLocation = Regex.Replace(location, "[^\\x00-\\x7F]+", m => HttpUtility.UrlEncode(m.Value));
+                }
             };
         }
 

@@ -15,6 +15,7 @@ namespace SolneLia.Tests
     public class SiteClient
     {
         public const string Office = "http://127.0.0.1:8090/";
+        public const string Web = "http://127.0.0.1:8091/";
 
         private readonly CookieContainer cookies = new CookieContainer();
         private readonly string root;

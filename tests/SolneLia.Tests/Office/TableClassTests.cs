@@ -24,7 +24,7 @@ namespace SolneLia.Tests.Office
 
         static bool IsDate(PropertyInfo p)
         {
-            return p.PropertyType == typeof(string) && (p.Name.Contains("Date") || p.Name.Contains("Time") || p.Name == "Birthday" || p.Name == "LastReply" || p.Name == "NextFollow");
+            return p.PropertyType == typeof(string) && (p.Name.Contains("Date") || p.Name.Contains("Time") || p.Name == "Birthday" || p.Name == "LastLogin" || p.Name == "LastReply" || p.Name == "NextFollow");
         }
 
         static object Value(PropertyInfo p, int round)

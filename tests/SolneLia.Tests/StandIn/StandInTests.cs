@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using NUnit.Framework;
 
-namespace SolneLia.Tests.Sql
+namespace SolneLia.Tests.StandIn
 {
     /// <summary>
     /// The SQL Server behaviours the product's SQL rests on, through SqlClient and the database:

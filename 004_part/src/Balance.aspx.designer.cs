@@ -1,0 +1,6 @@
+public partial class Shop_Balance
+{
+    protected global::System.Web.UI.WebControls.Label lblTitle;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl ListDiv;
+    protected global::System.Web.UI.WebControls.TextBox txtKeyword;
+}

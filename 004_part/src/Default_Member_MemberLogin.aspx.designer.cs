@@ -1,0 +1,7 @@
+public partial class Default_Login
+{
+    protected global::System.Web.UI.WebControls.TextBox txtUserName;
+    protected global::System.Web.UI.WebControls.Button btnLogin;
+    protected global::System.Web.UI.WebControls.TextBox txtPassword;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl AlertDiv;
+}

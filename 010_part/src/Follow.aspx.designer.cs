@@ -1,0 +1,7 @@
+public partial class Project_Follow
+{
+    protected global::System.Web.UI.WebControls.TextBox txtKeyword;
+    protected global::System.Web.UI.WebControls.LinkButton lnbSearch;
+    protected global::System.Web.UI.WebControls.GridView GridView1;
+    protected global::Wuqi.Webdiyer.AspNetPager ListPager;
+}

@@ -1,0 +1,4 @@
+public partial class Order_View
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl ContentDiv;
+}

@@ -1,0 +1,16 @@
+using System.Configuration;
+
+namespace SolneLia.Web
+{
+    /// <summary>
+    /// The database connection of the public site: the connectionStrings entry named ConnString
+    /// in the site's web.config, the same database as the office site.
+    /// </summary>
+    public static class Connection
+    {
+        public static string ConnString()
+        {
+            return ConfigurationManager.ConnectionStrings["ConnString"].ConnectionString;
+        }
+    }
+}

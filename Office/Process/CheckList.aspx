@@ -1,0 +1,50 @@
+<%@ Page Language="C#" MasterPageFile="~/Site.master" Inherits="Process_CheckList" Title="流程审核" %>
+<asp:Content ContentPlaceHolderID="cphMain" runat="server">
+    <p>
+        <asp:HyperLink ID="hlPrint" runat="server" Visible="false" />
+        <asp:TextBox ID="txtKeyword" runat="server" />
+        <asp:LinkButton ID="lnbSearch" runat="server" Text="搜索" OnClick="lnbSearch_Click" />
+    </p>
+    <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" AllowSorting="true"
+        OnSorting="GridView1_Sorting" OnRowDataBound="GridView1_RowDataBound" OnRowCreated="GridView1_RowCreated" OnRowCommand="GridView1_RowCommand">
+        <Columns>
+            <asp:TemplateField HeaderText="类型" SortExpression="TypeID">
+                <ItemTemplate>
+                    <asp:Label ID="lblID" runat="server" Text='<%# Eval("pk_Process") %>' Visible="false" />
+                    <asp:Label ID="lblType" runat="server" Text='<%# Eval("TypeID") %>' />
+                </ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="标题" SortExpression="Title">
+                <ItemTemplate>
+                    <asp:Label ID="lblTitle" runat="server" Text='<%# Eval("Title") %>' />
+                    <asp:Label ID="lblDescription" runat="server" Text='<%# Eval("Description") %>' Visible="false" />
+                </ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="申请人" SortExpression="UserFullName">
+                <ItemTemplate><%# Eval("UserFullName") %></ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="状态" SortExpression="StatusID">
+                <ItemTemplate>
+                    <asp:Label ID="lblStatus" runat="server" Text='<%# Eval("StatusID") %>' />
+                    <asp:Label ID="lblNote" runat="server" Text='<%# Eval("Note") %>' Visible="false" />
+                </ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="已审核" SortExpression="IsCheck">
+                <ItemTemplate>
+                    <asp:CheckBox ID="cbCheck" runat="server" Checked='<%# Eval("IsCheck") %>' Enabled="false" />
+                    <asp:Label ID="lblCheckDate" runat="server" Text='<%# Eval("CheckDate", "{0:yyyy-MM-dd HH:mm}") %>' />
+                </ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="创建时间" SortExpression="CreateDate">
+                <ItemTemplate><%# Eval("CreateDate", "{0:yyyy-MM-dd HH:mm}") %></ItemTemplate>
+            </asp:TemplateField>
+            <asp:TemplateField HeaderText="操作">
+                <ItemTemplate>
+                    <asp:HyperLink ID="gvEdit" runat="server" Text="审核" />
+                    <asp:LinkButton ID="gvDelete" runat="server" Text="删除" CommandName="_delete" />
+                </ItemTemplate>
+            </asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+    <webdiyer:AspNetPager ID="ListPager" runat="server" OnPageChanged="ListPager_PageChanged" />
+</asp:Content>

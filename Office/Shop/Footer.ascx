@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Default_Footer" %>
+<div id="NavPanel" runat="server"></div>
