@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using SolneLia.Office;
 using SolneLia.Office.User;
 using SolneLia.Office.Member;
-using SolneLia.Office.Base;
+using Member = SolneLia.Office.Member;
 using SolneLia.Api.Text;
 using System.Text;
 using System.Data;

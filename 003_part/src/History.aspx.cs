@@ -10,6 +10,7 @@ using SolneLia.Api.Text;
 using SolneLia.Api.UI;
 using SolneLia.Office;
 using SolneLia.Office.Member;
+using Member = SolneLia.Office.Member;
 
 public partial class Chat_History : MyPage
 {

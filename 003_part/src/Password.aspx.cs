@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SolneLia.Api.Text;
-using SolneLia.Office.Base;
 using SolneLia.Office;
 using SolneLia.Api.UI;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using SolneLia.Office.Member;
+using Document = SolneLia.Office.Document;
 using SolneLia.Office;
 using SolneLia.Api.File;
 using SolneLia.Api.Text;

@@ -11,6 +11,8 @@ using SolneLia;
 using SolneLia.Api.UI;
 using SolneLia.Office;
 using String = SolneLia.Office.String;
+using Member = SolneLia.Office.Member;
+using Order = SolneLia.Office.Order;
 
 public partial class Trade_Fast : MyPage
 {

@@ -13,7 +13,7 @@ using SolneLia.Office.Member;
 using SolneLia.Api.Date;
 using SolneLia.Office;
 using SolneLia.Office.Sys;
-using SolneLia.Office.Portal;
+using Order = SolneLia.Office.Order;
 
 public partial class Trade_Timer : MyPage
 {

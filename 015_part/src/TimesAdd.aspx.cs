@@ -458,7 +458,6 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
             }
 
             SolneLia.Office.Order.Item oItem = new SolneLia.Office.Order.Item();
-            SolneLia.Office.Member.Times mTimes = new SolneLia.Office.Member.Times();
             for (int i = 0; i < GridView1.Rows.Count; i++)
             {
                 oItem.fk_Order = orderid;
@@ -481,6 +480,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
                 oItem.InsertData();
                 
                 // 办理充次
+                SolneLia.Office.Member.Times mTimes = new SolneLia.Office.Member.Times();
                 mTimes.GetData(customer, oItem.fk_Product);
                 if (mTimes.pk_Times > 0)
                 {

@@ -11,9 +11,6 @@ using SolneLia.Api.UI;
 using Wuqi.Webdiyer;
 using SolneLia.Api.Text;
 using SolneLia.Office;
-using SolneLia.Api.IO;
-using SolneLia.Api.UI.Post;
-using SolneLia.Api.Store;
 public partial class Trade_Pending : MyPage
 {
     protected void Page_Load(object sender, EventArgs e)

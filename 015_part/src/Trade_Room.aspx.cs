@@ -11,11 +11,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections;
 using Wuqi.Webdiyer;
 using SolneLia.Api.UI;
-using SolneLia.Api.UI.Post;
-using SolneLia.Api.Store;
 using SolneLia.Office;
 using SolneLia.Api.Text;
-using SolneLia.Api.IO;
 public partial class Trade_Room : MyPage
 {
     protected void Page_Init(object sender, EventArgs e)
