@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
@@ -66,12 +67,7 @@ namespace SolneLia.Office
         //fill a DataSet, one table per select of the statement
         public static DataSet SqlQueryDS(string sql)
         {
-            using (SqlConnection conn = new SqlConnection(Connection.ConnString()))
-            {
-                DataSet ds = new DataSet();
-                new SqlDataAdapter(sql, conn).Fill(ds);
-                return ds;
-            }
+            return SqlHelper.SqlQueryDS(sql, new ArrayList());
         }
 
         private static object ExecuteScalar(SqlCommand cmd)

@@ -128,7 +128,32 @@ namespace SolneLia.Tests
             return m.Success ? m.Groups[1].Value : null;
         }
 
+        /// <summary>
+        /// The bytes of a file in this client's session, such as an image; the current page stays.
+        /// </summary>
+        public byte[] GetBytes(string path)
+        {
+            MemoryStream bytes = new MemoryStream();
+            using (HttpWebResponse response = Response(WebRequest.CreateHttp(root + path), null, null))
+            {
+                response.GetResponseStream().CopyTo(bytes);
+            }
+            return bytes.ToArray();
+        }
+
         private string Send(HttpWebRequest request, string contentType, byte[] body)
+        {
+            using (HttpWebResponse response = Response(request, contentType, body))
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                Url = response.ResponseUri.ToString();
+                Html = reader.ReadToEnd();
+                Status = (int)response.StatusCode;
+            }
+            return Html;
+        }
+
+        private HttpWebResponse Response(HttpWebRequest request, string contentType, byte[] body)
         {
             request.CookieContainer = cookies;
             if (body != null)
@@ -137,23 +162,14 @@ namespace SolneLia.Tests
                 request.ContentType = contentType;
                 using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
             }
-            HttpWebResponse response;
             try
             {
-                response = (HttpWebResponse)request.GetResponse();
+                return (HttpWebResponse)request.GetResponse();
             }
             catch (WebException e) when (e.Response != null)
             {
-                response = (HttpWebResponse)e.Response;
+                return (HttpWebResponse)e.Response;
             }
-            using (response)
-            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                Url = response.ResponseUri.ToString();
-                Html = reader.ReadToEnd();
-                Status = (int)response.StatusCode;
-            }
-            return Html;
         }
 
         public int Status;

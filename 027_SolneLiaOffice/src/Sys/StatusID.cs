@@ -7,7 +7,7 @@ namespace SolneLia.Office.Sys
     {
         public static string GetStatusName(string tableName, string statusId, string lang)
         {
-            return TypeID.GetColumn("StatusName_" + lang, tableName, statusId);
+            return TypeID.GetColumn("Sys_StatusID", "StatusName_" + lang, tableName, statusId);
         }
     }
 }

@@ -12,21 +12,21 @@ namespace SolneLia.Office.Sys
     {
         public static string GetTypeName(string tableName, string typeId, string lang)
         {
-            return GetColumn("TypeName_" + lang, tableName, typeId);
+            return GetColumn("Sys_TypeID", "TypeName_" + lang, tableName, typeId);
         }
 
         public static string GetDescription(string tableName, string typeId, string lang)
         {
-            return GetColumn("Description_" + lang, tableName, typeId);
+            return GetColumn("Sys_TypeID", "Description_" + lang, tableName, typeId);
         }
 
-        //empty when no row matches
-        internal static string GetColumn(string column, string tableName, string id)
+        //a column of the lookup row of the table and id; empty when no row matches
+        internal static string GetColumn(string lookup, string column, string tableName, string id)
         {
             using (SqlConnection conn = new SqlConnection(Connection.ConnString()))
             {
                 conn.Open();
-                SqlCommand cmd = new SqlCommand("select " + column + " from Sys_" + (column.StartsWith("StatusName") ? "StatusID" : "TypeID") + " where TableName=@TableName and ID=@ID", conn);
+                SqlCommand cmd = new SqlCommand("select " + column + " from " + lookup + " where TableName=@TableName and ID=@ID", conn);
                 cmd.Parameters.Add(new SqlParameter("@TableName", SqlDbType.NVarChar, 50));
                 cmd.Parameters["@TableName"].Value = tableName;
                 cmd.Parameters.Add(new SqlParameter("@ID", SqlDbType.Int));
