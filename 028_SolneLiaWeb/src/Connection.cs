@@ -4,7 +4,7 @@ namespace SolneLia.Web
 {
     /// <summary>
     /// The database connection of the public site: the connectionStrings entry named ConnString
-    /// in the site's web.config, the same database as the office site.
+    /// in the site's web.config, a database of its own (its members are not the office's).
     /// </summary>
     public static class Connection
     {

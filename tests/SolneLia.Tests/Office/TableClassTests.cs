@@ -8,7 +8,7 @@ namespace SolneLia.Tests.Office
 {
     /// <summary>
     /// Every table class of the data library inserts a row, loads it back, updates it and
-    /// deletes it through SqlClient and the database.
+    /// deletes it through SqlClient and the database (the test deletes it where the class cannot).
     /// </summary>
     public class TableClassTests
     {
@@ -86,6 +86,10 @@ namespace SolneLia.Tests.Office
                     loaded = Activator.CreateInstance(t);
                     t.GetMethod("GetData", new[] { typeof(int) }).Invoke(loaded, new object[] { id });
                     Assert.AreEqual(0, t.GetProperties().First(p => p.Name.StartsWith("pk_")).GetValue(loaded), "delete");
+                }
+                else
+                {
+                    SolneLia.Office.Sql.SqlQuery("delete from " + t.FullName.Substring(16).Replace('.', '_') + " where " + t.GetProperties().First(p => p.Name.StartsWith("pk_")).Name + "=" + id);
                 }
             }
         }

@@ -24,13 +24,14 @@ namespace SolneLia.Tests.Site
         [Test]
         public void DashboardCountsCustomersAndShowsSavedMemo()
         {
-            SolneLia.Office.Sql.SqlQuery("insert into Customer_List (fk_User) values (1)");
+            string memo = "memo " + Guid.NewGuid();
+            SolneLia.Office.Sql.SqlQuery("insert into Customer_List (FullName, fk_User) values ('" + memo + "', 1)");
             int customers = SolneLia.Office.Sql.GetResultCount("Customer_List", "1=1");
             SiteClient client = SiteClient.StaffLogin();
             StringAssert.Contains("<div id=\"ctl00_cphMain_DocumentDiv\"><h3>" + customers + "</h3>", client.Html);
 
-            string memo = "memo " + Guid.NewGuid();
             client.PostBack("ctl00$cphMain$lnbSaveMemo", "", "ctl00$cphMain$txtMemoContent", memo);
+            SolneLia.Office.Sql.SqlQuery("delete from Customer_List where FullName='" + memo + "' delete from Memo_List where Description='" + memo + "'");
             StringAssert.Contains(memo, client.Html);
         }
 

@@ -22,6 +22,7 @@ namespace SolneLia.Tests.Site
         {
             string title = "process " + Guid.NewGuid();
             int notices = SolneLia.Office.Sql.GetResultCount("Notice_Receiver", "fk_User=1");
+            string lastNotice = SolneLia.Office.Sql.SqlQueryDS("select coalesce(max(pk_Notice), 0) from Notice_List").Tables[0].Rows[0][0].ToString();
             SiteClient client = SiteClient.StaffLogin();
             client.Get("Process/Edit.aspx?active=29,30");
             client.Post("ctl00$cphMain$btnSave", "保存", "ctl00$cphMain$txtTitle", title, "ctl00$cphMain$txtReceiver", "管理员", "ctl00$cphMain$txtReceiverID", "1");
@@ -42,7 +43,7 @@ namespace SolneLia.Tests.Site
             client.Get("Process/" + Regex.Match(client.Html, "href=\"(Edit\\.aspx\\?id=[^\"]*)\"").Groups[1].Value.Replace("&amp;", "&"));
             StringAssert.Contains("alert-success\">【已批准】同意", client.Html);
             StringAssert.Contains("disabled", Regex.Match(client.Html, "<input[^>]*btnSave[^>]*>").Value);
-            SolneLia.Office.Sql.SqlQuery("delete from Process_List where Title=N'" + title + "'");
+            SolneLia.Office.Sql.SqlQuery("delete from Process_List where Title=N'" + title + "' delete from Notice_Receiver where fk_Notice>" + lastNotice + " delete from Notice_List where pk_Notice>" + lastNotice);
         }
 
         [Test]

@@ -44,7 +44,7 @@ namespace SolneLia.Tests.Site
         {
             string projects = " where fk_Project in (select pk_Project from Project_List where Number like '" + tag + "%')";
             Sql.SqlQuery("delete from Project_Item" + projects + " delete from Project_Follow" + projects + " delete from Project_Member" + projects
-                + " delete from Project_List where Number like '" + tag + "%' delete from User_List where UserName='" + tag + "' delete from Customer_Follow where Title='" + tag + "'");
+                + " delete from Project_List where Number like '" + tag + "%' delete from User_List where UserName='" + tag + "' delete from Customer_Follow where Title='" + tag + "' delete from Customer_List where FullName='" + tag + "'");
         }
 
         [Test]
@@ -87,7 +87,8 @@ namespace SolneLia.Tests.Site
         [Test]
         public void EditSavesShowsSavedValuesAndRefusesADuplicateNumber()
         {
-            int customer = Scalar("select min(pk_Customer) from Customer_List");
+            Sql.SqlQuery("insert into Customer_List (FullName, fk_User) values ('" + tag + "', 1)");
+            int customer = Scalar("select pk_Customer from Customer_List where FullName='" + tag + "'");
             SiteClient client = SiteClient.StaffLogin();
             client.Get("Project/Edit.aspx?active=");
             client.Post(M + "btnSave", "保存", M + "txtTitle", tag + " title", M + "txtNumber", tag, M + "ddlType", "1", M + "ddlStatus", "2",
