@@ -8,8 +8,8 @@ namespace SolneLia.Api.Text
     public static class CheckSql
     {
         /// <summary>
-        /// Cleans a search keyword that is placed inside a quoted like pattern: removes the statement
-        /// separator and comment marks. Quotes are kept, so callers double them (O'Neil stays searchable).
+        /// Cleans a search keyword that is placed inside a quoted like pattern: removes the single
+        /// quote, the statement separator and comment marks, so the text cannot end the quoted string.
         /// </summary>
         public static string Filter(string input)
         {
@@ -17,7 +17,7 @@ namespace SolneLia.Api.Text
             {
                 return "";
             }
-            return Regex.Replace(input, @";|--|/\*|\*/", "").Trim();
+            return Regex.Replace(input, @"'|;|--|/\*|\*/", "").Trim();
         }
 
         /// <summary>

@@ -23,9 +23,9 @@ namespace SolneLia.Tests.Api
         }
 
         [Test]
-        public void FilterKeepsQuotesForTheCallerToDouble()
+        public void FilterDropsQuotesAndStatementMarks()
         {
-            Assert.That(CheckSql.Filter("O'Neil;--"), Is.EqualTo("O'Neil"));
+            Assert.That(CheckSql.Filter(" O'Neil';/*x*/-- "), Is.EqualTo("ONeilx"));
         }
     }
 }

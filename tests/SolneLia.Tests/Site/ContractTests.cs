@@ -77,6 +77,19 @@ namespace SolneLia.Tests.Site
         }
 
         [Test]
+        public void QuoteInTheKeywordStillListsTheContracts()
+        {
+            string key = Key();
+            Sql.SqlQuery("insert into Contract_List (Title, fk_User, CreateUser) values ('O" + key + "', 1, 1)");
+            SiteClient client = SiteClient.StaffLogin();
+            client.Get("Contract/List.aspx");
+            client.PostBack(F("lnbSearch"), "", F("txtKeyword"), "O'" + key);
+            Sql.SqlQuery("delete from Contract_List where Title='O" + key + "'");
+            Assert.AreEqual(200, client.Status);
+            StringAssert.Contains("O" + key, client.Html);
+        }
+
+        [Test]
         public void ContractSavesAttachmentAndIsApprovedOrRejected()
         {
             string key = Key();
