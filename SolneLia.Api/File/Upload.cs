@@ -23,7 +23,7 @@ namespace SolneLia.Api.File
         /// </summary>
         public string OldFilePath { get; private set; }
         /// <summary>
-        /// File name as sent by the client.
+        /// File name as sent by the client, without its extension (FileType holds that).
         /// </summary>
         public string OldFileName { get; private set; }
         /// <summary>
@@ -40,6 +40,7 @@ namespace SolneLia.Api.File
             }
             OldFileName = Path.GetFileName(control.PostedFile.FileName);
             FileType = Path.GetExtension(OldFileName).TrimStart('.').ToLowerInvariant();
+            OldFileName = Path.GetFileNameWithoutExtension(OldFileName);
             FileSize = control.PostedFile.ContentLength;
             OldFilePath = FilePath.Trim('/') + "/" + FileName + (FileType == "" ? "" : "." + FileType);
 
