@@ -311,6 +311,7 @@ namespace SolneLia.Tests.Site
             Assert.AreEqual(0, Sql.GetResultCount("Member_Message", "ReceiveUserID=" + memberId + " and IsRead=0"));
             string card = Sql.SqlQueryDS("select UserName from Member_List where pk_Member=" + memberId).Tables[0].Rows[0][0].ToString();
             StringAssert.Contains("DrawQR.aspx?data=" + card, client.Get("Card.aspx"));
+            Assert.AreEqual("PNG", System.Text.Encoding.ASCII.GetString(client.GetBytes("../DrawQR.aspx?data=" + card), 1, 3));
         }
 
         [Test]
