@@ -91,7 +91,7 @@ insert into Sys_StatusID (TableName, ID, StatusName_CHS, SortID) values (N'Servi
 GO
 
 insert into Sys_Express (FullName, ShortName, Visible) values (N'顺丰速运', N'SF', 1)
-insert into Express_List (TypeID, StatusID, Title, Description, Gateway, AppID, KeyCode, SortID, CreateUser, ModifyUser) values (0, 0, N'快递查询', N'', N'http://127.0.0.1/Ebusiness/EbusinessOrderHandle.aspx', N'test', N'test', 1, 1, 1)
+insert into Express_List (TypeID, StatusID, Title, Description, Gateway, AppID, KeyCode, SortID, CreateUser, ModifyUser) values (0, 0, N'快递查询', N'', N'http://127.0.0.1:8092/Ebusiness/EbusinessOrderHandle.aspx', N'1000001', N'c8e4f1d2-local-stand-in-key', 1, 1, 1)
 GO
 
 insert into Department_List (Title, SortID) values (N'总部', 1)

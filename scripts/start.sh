@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds everything and starts the database and the sites on 127.0.0.1.
+# Builds everything and starts the database, the tracking gateway stand-in and the sites on 127.0.0.1.
 set -e
 cd "$(dirname "$0")/.."
 dotnet build SolneLia.slnx -c Release -v q -nologo
@@ -9,6 +9,7 @@ if [ ! -f Office/js/echarts.min.js ]; then
   mkdir -p Office/js && cp .run/npm/node_modules/echarts/dist/echarts.min.js Office/js/
 fi
 scripts/db.sh start
+scripts/gateway.sh start
 scripts/site.sh start Office 8090 9090
 scripts/site.sh start Web 8091 9091
 echo "Office site: http://127.0.0.1:8090/Login.aspx  (staff login admin / admin888)"

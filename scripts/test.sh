@@ -3,10 +3,11 @@
 cd "$(dirname "$0")/.."
 mkdir -p .run
 dotnet build SolneLia.slnx -c Release -v q -nologo || exit 1
-# the database and the sites; stopped again at the end if this run started them
+# the database, the tracking gateway and the sites; stopped again at the end if this run started them
 started=0
 [ -f .run/sqlserver.pid ] && kill -0 "$(cat .run/sqlserver.pid)" 2>/dev/null || started=1
 scripts/db.sh start || exit 1
+scripts/gateway.sh start || exit 1
 scripts/site.sh start Office 8090 9090 || exit 1
 scripts/site.sh start Web 8091 9091 || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"

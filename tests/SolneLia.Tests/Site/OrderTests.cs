@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using System.Web.Security;
 using NUnit.Framework;
 using SolneLia.Api.Text;
@@ -51,6 +52,21 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains("value=\"10.50\"", client.Html);
             StringAssert.Contains("value=\"张三\"", client.Html);
             SolneLia.Office.Sql.SqlQuery("delete from Order_List where Title=N'" + title + "'");
+        }
+
+        [Test]
+        public void TrackingLinkListsTheStationsOfTheWaybill()
+        {
+            string title = "order " + Guid.NewGuid();
+            SiteClient client = SiteClient.StaffLogin();
+            client.Get("Order/Edit.aspx?active=141,142");
+            client.Post("ctl00$cphMain$btnSave", "保存", "ctl00$cphMain$txtTitle", title, "ctl00$cphMain$txtContact", "张三",
+                "ctl00$cphMain$ddlExpress", Scalar("select pk_Express from Sys_Express where ShortName='SF'"), "ctl00$cphMain$txtLogisticCode", "SF1000000001");
+            client.Get("Order/Edit.aspx?id=" + Security.EncryptString(Scalar("select pk_Order from Order_List where Title=N'" + title + "'")));
+            SolneLia.Office.Sql.SqlQuery("delete from Order_List where Title=N'" + title + "'");
+            string link = HttpUtility.UrlDecode(Regex.Match(client.Html, "openWin\\((?:'|&#39;)([^'&]*)").Groups[1].Value);
+            StringAssert.Contains("【北京市】快件已签收，签收人：本人<span>【2026-12-03 14:30:00】</span>", client.Get("Order/" + link));
+            StringAssert.Contains("暂无物流信息", client.Get("Order/" + link.Replace("SF1000000001", "SF1999999999")));
         }
 
         [Test]
