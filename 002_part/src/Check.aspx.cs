@@ -39,7 +39,7 @@ public partial class Contract_Check : SolneLia.Api.UI.MyPage
                 SolneLia.Office.Contract.List obj = new SolneLia.Office.Contract.List();
                 obj.GetData(int.Parse( ViewState["pk_Contract"].ToString()));
 
-                if (Session["UserID"].ToString() != obj.CreateUser.ToString())
+                if (Session["UserID"].ToString() == obj.CreateUser.ToString())
                 {
                     Response.Redirect("~/Commons/Info.aspx?type=1");
                 }

@@ -114,19 +114,23 @@ namespace SolneLia.Tests.Site
             string path = Sql.SqlQueryDS("select FilePath from Contract_List where Title='" + key + "u'").Tables[0].Rows[0][0].ToString();
             StringAssert.StartsWith("Contract/1/", path);
 
-            client.Get("Contract/CheckList.aspx");
-            client.PostBack(F("lnbSearch"), "", F("txtKeyword"), key);
-            client.Get("Contract/" + HttpUtility.HtmlDecode(Regex.Match(client.Html, "href=\"(Check.aspx\\?id=[^\"]+)\"").Groups[1].Value));
-            client.Post(F("btnSave"), "审核通过");
-            StringAssert.Contains("/Contract/CheckList.aspx", client.Url);
-            Assert.AreEqual(1, Sql.GetResultCount("Contract_List", "pk_Contract=" + id + " and StatusID=1 and IsCheck=1 and CheckUser=1"));
+            client.Get("Contract/Check.aspx?id=" + Enc(id));
+            StringAssert.EndsWith("/Commons/Info.aspx?type=1", client.Url);
+            SiteClient reviewer = StaffMemberLogin();
+            reviewer.Get("Contract/CheckList.aspx");
+            reviewer.PostBack(F("lnbSearch"), "", F("txtKeyword"), key);
+            reviewer.Get("Contract/" + HttpUtility.HtmlDecode(Regex.Match(reviewer.Html, "href=\"(Check.aspx\\?id=[^\"]+)\"").Groups[1].Value));
+            reviewer.Post(F("btnSave"), "审核通过");
+            StringAssert.Contains("/Contract/CheckList.aspx", reviewer.Url);
+            int user = Id("select pk_User from User_List where UserName='" + staff + "'");
+            Assert.AreEqual(1, Sql.GetResultCount("Contract_List", "pk_Contract=" + id + " and StatusID=1 and IsCheck=1 and CheckUser=" + user));
             StringAssert.Contains("disabled", Regex.Match(client.Get("Contract/Edit.aspx?id=" + Enc(id)), "<input[^>]*btnSave[^>]*>").Value);
             client.Get("Contract/List.aspx");
             client.PostBack(F("lnbSearch"), "", F("txtKeyword"), key);
             StringAssert.DoesNotContain("gvDelete", client.Html);
 
-            client.Get("Contract/Check.aspx?id=" + Enc(id));
-            client.Post(F("btnReject"), "驳回");
+            reviewer.Get("Contract/Check.aspx?id=" + Enc(id));
+            reviewer.Post(F("btnReject"), "驳回");
             Assert.AreEqual(1, Sql.GetResultCount("Contract_List", "pk_Contract=" + id + " and StatusID=2"));
             File.Delete(Path.Combine(TestContext.CurrentContext.TestDirectory, "../../../../../Office/Files", path));
             Sql.SqlQuery("delete from Contract_List where pk_Contract=" + id + "; delete from Customer_List where pk_Customer=" + customer);
@@ -210,7 +214,6 @@ namespace SolneLia.Tests.Site
         }
 
         [TestCase("Contract/Edit.aspx", "Contract_List", "pk_Contract")]
-        [TestCase("Contract/Check.aspx", "Contract_List", "pk_Contract")]
         [TestCase("Invoice/Edit.aspx", "Invoice_List", "pk_Invoice")]
         [TestCase("Chance/Edit.aspx", "Chance_List", "pk_Chance")]
         [TestCase("Campaign/Edit.aspx", "Campaign_List", "pk_Campaign")]
