@@ -148,9 +148,11 @@ public partial class Chat_Chat : MyPage
     }
     protected void lnbSend_Click(object sender, EventArgs e)
     {
-        if (txtFile.Text.Trim() != "")
+        // the file message is the link that Upload.aspx made, kept in the session
+        if (txtFile.Text.Trim() != "" && Session["ChatFile"] != null)
         {
-            SendMsg(txtFile.Text.Trim(), "文档");
+            SendMsg(Session["ChatFile"].ToString(), "文档");
+            Session.Remove("ChatFile");
             txtFile.Text = "";
         }
     }

@@ -253,6 +253,7 @@ public partial class Chat_Upload : MyPage
     }
     protected void btnSend_Click(object sender, EventArgs e)
     {
+        Session["ChatFile"] = ViewState["Url"].ToString();
         Script.RunScript(this, "sendMsg('" + ViewState["Url"].ToString() + "')");
     }
 }
