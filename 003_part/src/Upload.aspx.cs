@@ -232,7 +232,7 @@ public partial class Chat_Upload : MyPage
         lblTitle.Text = ViewState["FileName"].ToString();
         Image1.ImageUrl = url + "&w=150&h=150";
 
-        return "<a href=\"" + url + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + title + "\"><img src=\"" + url + "&w=100&h=100\" /></a>";
+        return "<a href=\"" + url + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + System.Web.HttpUtility.HtmlEncode(title) + "\"><img src=\"" + url + "&w=100&h=100\" /></a>";
     }
     /// <summary>
     /// 获取文件图标
@@ -249,11 +249,11 @@ public partial class Chat_Upload : MyPage
 
         Image1.ImageUrl = "../../Images/FileType/" + typeName + ".png";
 
-        return "<a href=\"" + url + "\" target=\"_blank\" style=\"color:#333;\"><img src=\"../../Images/FileType/" + typeName + ".png\" style=\"width:25px; margin:0 5px -7px 0;\" />" + ViewState["FileName"].ToString() + "</a>";
+        return "<a href=\"" + url + "\" target=\"_blank\" style=\"color:#333;\"><img src=\"../../Images/FileType/" + typeName + ".png\" style=\"width:25px; margin:0 5px -7px 0;\" />" + System.Web.HttpUtility.HtmlEncode(ViewState["FileName"].ToString()) + "</a>";
     }
     protected void btnSend_Click(object sender, EventArgs e)
     {
         Session["ChatFile"] = ViewState["Url"].ToString();
-        Script.RunScript(this, "sendMsg('" + ViewState["Url"].ToString() + "')");
+        Script.RunScript(this, "sendMsg('" + System.Web.HttpUtility.JavaScriptStringEncode(ViewState["Url"].ToString()) + "')");
     }
 }

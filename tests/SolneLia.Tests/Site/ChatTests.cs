@@ -100,7 +100,7 @@ namespace SolneLia.Tests.Site
             SiteClient staff = StaffLogin();
             staff.Get("Chat/Upload.aspx");
             StringAssert.Contains(">" + name + "</span>", staff.Upload("fuAttachment", name, Encoding.UTF8.GetBytes("chat " + name), "btnUploadFile", "上传"));
-            string url = Regex.Match(staff.Post("btnSend", "发送"), "sendMsg\\('(.*)'\\)").Groups[1].Value;
+            string url = Regex.Unescape(Regex.Match(staff.Post("btnSend", "发送"), "sendMsg\\('(.*)'\\)").Groups[1].Value);
             StringAssert.Contains(link, url);
             string file = Regex.Match(url, Regex.Escape(link) + "([^\"&]+)").Groups[1].Value;
             staff.Get(Chat);
