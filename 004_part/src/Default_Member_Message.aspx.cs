@@ -115,9 +115,9 @@ public partial class Default_Message : WebUI.Page
 
                 sb.Append("<div class=\"msg\">");
                 sb.Append("<span class=\"list_info\">");
-                sb.Append("<div style='color:#333; font-size:11pt; line-height:1.5em; margin-left:10px; padding-bottom:5px; font-weight:700;'>" + dt.Rows[i]["Title"].ToString() + "</div>");
+                sb.Append("<div style='color:#333; font-size:11pt; line-height:1.5em; margin-left:10px; padding-bottom:5px; font-weight:700;'>" + System.Web.HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</div>");
                 sb.Append("<div style='line-height:1.6em; margin-top:0px; margin-left:10px;'>");
-                sb.Append("<span style='color:#999; margin-right:10px;'>" + dt.Rows[i]["Contents"].ToString() + "</span>");
+                sb.Append("<span style='color:#999; margin-right:10px;'>" + System.Web.HttpUtility.HtmlEncode(dt.Rows[i]["Contents"].ToString()) + "</span>");
 
                 sb.Append("</div>");
                 sb.Append("</span>");
