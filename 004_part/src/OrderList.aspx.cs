@@ -184,6 +184,10 @@ public partial class Default_OrderList : WebUI.Page
 
             if (txtTypeID.Text.Trim() == "0")
             {
+                if (l.StatusID != 0)
+                {
+                    return;
+                }
                 l.StatusID = 4;
 
                 switch (l.fk_Account)
@@ -216,6 +220,10 @@ public partial class Default_OrderList : WebUI.Page
             }
             else if (txtTypeID.Text.Trim() == "3")
             {
+                if (l.StatusID != 3)
+                {
+                    return;
+                }
                 l.StatusID = 5;
 
                 switch (l.fk_Account)

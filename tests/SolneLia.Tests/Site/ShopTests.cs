@@ -267,6 +267,7 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains("cancelOrder('" + own + "'", client.Get("OrderList.aspx?statusId=0"));
             client.PostBack("lnbSubmit", "", "txtOrderID", other.ToString(), "txtTypeID", "0");
             client.PostBack("lnbSubmit", "", "txtOrderID", own.ToString(), "txtTypeID", "0", "txtOrderNum", "T" + phone);
+            client.PostBack("lnbSubmit", "", "txtOrderID", own.ToString(), "txtTypeID", "0", "txtOrderNum", "T" + phone);
             int otherStatus = Int("select StatusID from Order_List where pk_Order=" + other);
             Sql.SqlQuery("delete from Order_List where pk_Order=" + other);
             Assert.AreEqual(0, otherStatus);
