@@ -118,9 +118,12 @@ public partial class Default_Cart : WebUI.Page
         if (l.Length > 1)
         {
             l = l.Substring(0, l.Length - 1);
-            // Only written when something is selected; clearing every box leaves the previous list
-            // in the session.
+            // Only written when something is selected; the list is removed when nothing is selected.
             Session["Cart_IDList"] = l;
+        }
+        else
+        {
+            Session.Remove("Cart_IDList");
         }
 
         //小计
@@ -252,16 +255,23 @@ public partial class Default_Cart : WebUI.Page
         GridViewRow gvrow = txt.NamingContainer as GridViewRow;
         int rowindex = gvrow.RowIndex;
 
-        int qty = int.Parse(((TextBox)GridView1.Rows[rowindex].FindControl("txtQty")).Text.Trim());
-        // A typed quantity above stock is not saved and the box keeps the typed value; zero or
-        // negative input is not rejected here, and non-numeric text throws.
-        if (qty <= GetQty(((Label)GridView1.Rows[rowindex].FindControl("lblfkID")).Text))
+        int qty;
+        int.TryParse(((TextBox)GridView1.Rows[rowindex].FindControl("txtQty")).Text.Trim(), out qty);
+        // A typed quantity above stock, zero, negative or non-numeric is not saved and the box
+        // is reset to the stored quantity.
+        SolneLia.Office.Member.Cart cart = new SolneLia.Office.Member.Cart();
+        cart.GetData(int.Parse(((Label)GridView1.Rows[rowindex].FindControl("lblID")).Text));
+        if (qty > 0 && qty <= GetQty(((Label)GridView1.Rows[rowindex].FindControl("lblfkID")).Text))
         {
-            SolneLia.Office.Member.Cart cart = new SolneLia.Office.Member.Cart();
-            cart.GetData(int.Parse(((Label)GridView1.Rows[rowindex].FindControl("lblID")).Text));
             cart.Qty = qty;
             cart.UpdateData(cart.pk_Cart);
         }
+        else
+        {
+            ((TextBox)GridView1.Rows[rowindex].FindControl("txtQty")).Text = cart.Qty.ToString();
+        }
+
+        Counter();
     }
     #endregion
 

@@ -225,6 +225,14 @@ namespace SolneLia.Tests.Site
             string row = Regex.Match(client.Html, "name=\"(GridView1\\$ctl\\d+)\\$txtQty\"").Groups[1].Value;
             client.PostBack(row + "$lnbAdd", "");
             Assert.AreEqual(3, Int("select Qty from Member_Cart where fk_Member=" + memberId));
+            client.PostBack(row + "$txtQty", "", row + "$txtQty", "x");
+            Assert.AreEqual(200, client.Status);
+            Assert.AreEqual(3, Int("select Qty from Member_Cart where fk_Member=" + memberId));
+            // a selection left behind on an earlier visit does not place the order
+            client.PostBack(row + "$cbSelect", "", row + "$cbSelect", "on");
+            client.Get("Cart.aspx");
+            client.PostBack("lnbOrder", "");
+            StringAssert.EndsWith("/Shop/Cart.aspx", client.Url);
             client.PostBack(row + "$lnbReduce", "");
             Assert.AreEqual(2, Int("select Qty from Member_Cart where fk_Member=" + memberId));
             client.PostBack(row + "$lnbDelete", "");
