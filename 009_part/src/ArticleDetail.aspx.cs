@@ -101,6 +101,11 @@ public partial class ArticleDetail : WebPage
             //创建内容
             CreateContent();
 
+            if (dtMain.Rows.Count == 0)
+            {
+                return;
+            }
+
             StringBuilder sb = new StringBuilder();
 
             ArrayList arrList = new ArrayList();
