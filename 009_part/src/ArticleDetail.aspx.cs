@@ -177,13 +177,13 @@ public partial class ArticleDetail : WebPage
             ViewState["CategoryID1"] = dtMain.Rows[0]["CategoryID1"].ToString();
             ViewState["Tags"] = dtMain.Rows[0]["Tags"].ToString();
 
-            lblTitle.Text = dtMain.Rows[0]["Title"].ToString();
+            lblTitle.Text = HttpUtility.HtmlEncode(dtMain.Rows[0]["Title"].ToString());
             InfoDiv.InnerHtml = SolneLia.Web.String.CreateTags(dtMain.Rows[0]["Tags"].ToString(), strLanguage) + "<i></i>" + DateTime.Parse(dtMain.Rows[0]["CreateDate"].ToString()).ToString("MM-dd HH:mm") + "<i></i>阅读：" + dtMain.Rows[0]["Clicks"].ToString() + "<i></i>作者：" + dtMain.Rows[0]["Author"].ToString();
 
             //副标题
             if (dtMain.Rows[0]["Subtitle"].ToString() != "")
             {
-                SubtitleDiv.InnerHtml = "<div class=\"subtitle\">" + dtMain.Rows[0]["Subtitle"].ToString() + "</div>";
+                SubtitleDiv.InnerHtml = "<div class=\"subtitle\">" + HttpUtility.HtmlEncode(dtMain.Rows[0]["Subtitle"].ToString()) + "</div>";
             }
 
             ContentDiv.InnerHtml = dtMain.Rows[0]["Description"].ToString();
@@ -332,12 +332,12 @@ public partial class ArticleDetail : WebPage
 
         if (dt1.Rows.Count > 0)
         {
-            sb.Append("<span><b>上一篇：</b><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt1.Rows[0]["PageName"].ToString(), strLanguage) + "\">" + dt1.Rows[0]["Title"].ToString() + "</a></span>");
+            sb.Append("<span><b>上一篇：</b><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt1.Rows[0]["PageName"].ToString(), strLanguage) + "\">" + HttpUtility.HtmlEncode(dt1.Rows[0]["Title"].ToString()) + "</a></span>");
         }
 
         if (dt2.Rows.Count > 0)
         {
-            sb.Append("<span><b>下一篇：</b><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt2.Rows[0]["PageName"].ToString(), strLanguage) + "\">" + dt2.Rows[0]["Title"].ToString() + "</a></span>");
+            sb.Append("<span><b>下一篇：</b><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt2.Rows[0]["PageName"].ToString(), strLanguage) + "\">" + HttpUtility.HtmlEncode(dt2.Rows[0]["Title"].ToString()) + "</a></span>");
         }
 
         return sb.ToString();
@@ -371,7 +371,7 @@ public partial class ArticleDetail : WebPage
                     strImage = dt.Rows[i]["ImageUrl"].ToString();
                 }
 
-                sb.Append("<li><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt.Rows[i]["PageName"].ToString(), strLanguage) + "\" target=\"_blank\"><div class=\"img\"><img src=\"" + strImage + "\" alt=\"" + dt.Rows[i]["Title"].ToString() + "\"></div><p>" + dt.Rows[i]["Title"].ToString() + "</p></a></li>");
+                sb.Append("<li><a href=\"" + SolneLia.Web.Site.Cache.GetUrlExtension(dt.Rows[i]["PageName"].ToString(), strLanguage) + "\" target=\"_blank\"><div class=\"img\"><img src=\"" + strImage + "\" alt=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\"></div><p>" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</p></a></li>");
             }
         }
 

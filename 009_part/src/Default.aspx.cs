@@ -116,7 +116,7 @@ public partial class _Default : WebPage
                 string strUrl = SolneLia.Web.Site.Cache.GetUrlExtension("Articles/" + dt.Rows[i]["PageName"].ToString(), strLanguage);
 
                 sb.Append("<div class=\"swiper-slide\">");
-                sb.Append("<a href=\"" + strUrl + "\" target=\"_blank\"><img src=\"" + strImage + "\" alt=\"" + dt.Rows[i]["Title"].ToString() + "\" /><p>" + dt.Rows[i]["Title"].ToString() + "</p></a>");
+                sb.Append("<a href=\"" + strUrl + "\" target=\"_blank\"><img src=\"" + strImage + "\" alt=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\" /><p>" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</p></a>");
                 sb.Append("</div>");
             }
         }
@@ -157,10 +157,10 @@ public partial class _Default : WebPage
                 string strUrl = SolneLia.Web.Site.Cache.GetUrlExtension("Articles/" + dt.Rows[i]["PageName"].ToString(), strLanguage);
 
                 sb.Append("<li>");
-                sb.Append("<div class=\"img\"><a href=\"" + strUrl + "\" target=\"_blank\"><img src=\"" + strImage + "\" alt=\"" + dt.Rows[i]["Title"].ToString() + "\" /></a></div>");
+                sb.Append("<div class=\"img\"><a href=\"" + strUrl + "\" target=\"_blank\"><img src=\"" + strImage + "\" alt=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "\" /></a></div>");
                 sb.Append("<div class=\"info\">");
-                sb.Append("<h2><a href=\"" + strUrl + "\" target=\"_blank\">" + dt.Rows[i]["Title"].ToString() + "</a></h2>");
-                sb.Append("<div class=\"moreinfo\">" + SolneLia.Web.String.SubString(dt.Rows[i]["Subtitle"].ToString(), intLength) + "</div>");
+                sb.Append("<h2><a href=\"" + strUrl + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</a></h2>");
+                sb.Append("<div class=\"moreinfo\">" + HttpUtility.HtmlEncode(SolneLia.Web.String.SubString(dt.Rows[i]["Subtitle"].ToString(), intLength)) + "</div>");
                 sb.Append("<div class=\"moreinfo\">");
 
                 //输出标签
