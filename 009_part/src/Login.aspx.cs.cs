@@ -101,7 +101,7 @@ public partial class Login : SolneLia.Api.UI.WebPage
                 objOnline.LoginTime = DateTime.Now.ToString();
                 objOnline.InsertData();
 
-                if (Request.QueryString["url"] != null && Request.QueryString["url"] != "")
+                if (Request.QueryString["url"] != null && Request.QueryString["url"] != "" && IsLocalUrl(Request.QueryString["url"]))
                 {
                     Response.Redirect(Request.QueryString["url"]);
                 }
@@ -121,6 +121,17 @@ public partial class Login : SolneLia.Api.UI.WebPage
         {
             Msg.Set("用户名或密码错误");
         }
+    }
+
+    private static bool IsLocalUrl(string url)
+    {
+        string u = url.Trim();
+        if (u == "" || u.StartsWith("//") || u.StartsWith("/\\") || u.StartsWith("\\") || u.IndexOfAny(new char[] { '\t', '\r', '\n' }) >= 0)
+        {
+            return false;
+        }
+        Uri uri;
+        return Uri.TryCreate(u, UriKind.Relative, out uri);
     }
 
     #endregion
