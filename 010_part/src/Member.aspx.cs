@@ -97,7 +97,7 @@ public partial class Project_Member : MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string imgPath = "../Files.aspx?image="+SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + imgPath + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblFullName")).Text + "\"><img src=\"" + imgPath + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + imgPath + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblFullName")).Text) + "\"><img src=\"" + imgPath + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -150,7 +150,15 @@ public partial class Project_Member : MyPage
     protected void lnbSaveInfo_Click(object sender, EventArgs e)
     {
         SolneLia.Office.Project.Member info = new SolneLia.Office.Project.Member();
-        if (txtInfoID.Text.Trim() != "")
+        bool allowed = false;
+        foreach (GridViewRow row in GridView1.Rows)
+        {
+            if (((Label)row.FindControl("lblID")).Text == txtInfoID.Text.Trim() && (((Label)row.FindControl("lblUser")).Text == Session["UserID"].ToString() || (int)ViewState["RolePower"] == 100))
+            {
+                allowed = true;
+            }
+        }
+        if (txtInfoID.Text.Trim() != "" && allowed)
         {
             info.GetData(int.Parse(txtInfoID.Text.Trim()));
             info.IsLeader = cbLeader.Checked;

@@ -33,6 +33,16 @@ namespace SolneLia.Tests.Site
             return Scalar("select max(pk_Project) from Project_List");
         }
 
+        // a user below full power, named by the test's tag
+        private SiteClient StaffMemberLogin()
+        {
+            Sql.SqlQuery("insert into User_List (UserName, Password, FullName, fk_Department, fk_Role) values (N'" + tag + "', N'7fef6171469e80d32c0559f88b377245', N'" + tag + "', 1, 2)");
+            SiteClient client = new SiteClient(SiteClient.Office);
+            client.Get("Login.aspx");
+            client.Post("btnLogin", "登录", "txtUserName", tag, "txtPassword", "admin888");
+            return client;
+        }
+
         [SetUp]
         public void NewTag()
         {
@@ -75,10 +85,7 @@ namespace SolneLia.Tests.Site
         public void StaffBelowFullPowerSeeOnlyTheirProjects()
         {
             int project = NewProject("", 1);
-            Sql.SqlQuery("insert into User_List (UserName, Password, FullName, fk_Department, fk_Role) values (N'" + tag + "', N'7fef6171469e80d32c0559f88b377245', N'" + tag + "', 1, 2)");
-            SiteClient client = new SiteClient(SiteClient.Office);
-            client.Get("Login.aspx");
-            client.Post("btnLogin", "登录", "txtUserName", tag, "txtPassword", "admin888");
+            SiteClient client = StaffMemberLogin();
             StringAssert.DoesNotContain(">" + tag + "<", client.Get("Project/List.aspx"));
             Sql.SqlQuery("insert into Project_Member (fk_Project, fk_User) values (" + project + "," + Scalar("select pk_User from User_List where UserName='" + tag + "'") + ")");
             StringAssert.Contains(">" + tag + "<", client.Get("Project/List.aspx"));
@@ -162,7 +169,12 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains(">管理员<", client.Html);
             Assert.AreEqual(1, Scalar(members));
 
-            client.PostBack(M + "lnbSaveInfo", "", M + "txtInfoID", Scalar("select pk_Member from Project_Member where fk_Project=" + project).ToString(), M + "cbLeader", "on");
+            string member = Scalar("select pk_Member from Project_Member where fk_Project=" + project).ToString();
+            client.PostBack(M + "lnbSaveInfo", "", M + "txtInfoID", member, M + "cbLeader", "on");
+            Assert.AreEqual(1, Scalar(members + " and IsLeader=1"));
+            SiteClient other = StaffMemberLogin();
+            other.Get("Project/Member.aspx?projectId=" + Enc(project) + "&active=");
+            other.PostBack(M + "lnbSaveInfo", "", M + "txtInfoID", member);
             Assert.AreEqual(1, Scalar(members + " and IsLeader=1"));
 
             client.PostBack(M + "GridView1$ctl02$gvDelete", "");
