@@ -40,7 +40,7 @@ public class Project_ItemView : SolneLia.Api.UI.MyPage, System.Web.SessionState.
         {
             if (Request.QueryString["id"] != null && Request.QueryString["projectId"] != null)
             {
-                hlAddFollow.NavigateUrl = "javascript:window.parent.location.href='FollowEdit.aspx?itemId=" + Request.QueryString["id"] + "&projectId=" + Request.QueryString["projectId"] + "&active=165,170';";
+                hlAddFollow.NavigateUrl = "javascript:window.parent.location.href='FollowEdit.aspx?itemId=" + HttpUtility.UrlEncode(HttpUtility.JavaScriptStringEncode(Request.QueryString["id"])) + "&projectId=" + HttpUtility.UrlEncode(HttpUtility.JavaScriptStringEncode(Request.QueryString["projectId"])) + "&active=165,170';";
 
                 ViewState["pk_Item"] = SolneLia.Api.Text.Security.DecryptString(Request.QueryString["id"]);
                 DataTable dt = new DataTable();
@@ -57,10 +57,10 @@ public class Project_ItemView : SolneLia.Api.UI.MyPage, System.Web.SessionState.
                         btnDelete.Visible = true;
                     }
 
-                    lblTitle.Text = dt.Rows[0]["Title"].ToString();
+                    lblTitle.Text = HttpUtility.HtmlEncode(dt.Rows[0]["Title"].ToString());
                     lblFrom.Text = "参与：" + GetReceiver(dt.Rows[0]["UserList"].ToString()) + "&nbsp;&nbsp;&nbsp;完成：" + dt.Rows[0]["Complete"].ToString() + "%";
                     lblDate.Text = DateTime.Parse(dt.Rows[0]["StartDate"].ToString()).ToString("yyyy-MM-dd") + " 至 " + DateTime.Parse(dt.Rows[0]["EndDate"].ToString()).ToString("yyyy-MM-dd");
-                    lblDescription.Text = dt.Rows[0]["Description"].ToString();
+                    lblDescription.Text = HttpUtility.HtmlEncode(dt.Rows[0]["Description"].ToString());
                     FollowDiv.InnerHtml = GetProjectFollow();
                     this.Title = "阶段查看：" + lblTitle.Text;
                 }
@@ -113,15 +113,15 @@ public class Project_ItemView : SolneLia.Api.UI.MyPage, System.Web.SessionState.
                 sb.Append("<table class=\"follow-tb\">");
                 sb.Append("<tr>");
                 sb.Append("<td class=\"Name\">");
-                sb.Append("<div>" + dt.Rows[i]["FullName"].ToString() + "</div>");
-                sb.Append("<div class=\"Type\">" + dt.Rows[i]["DepartmentName"].ToString() + "</div>");
+                sb.Append("<div>" + HttpUtility.HtmlEncode(dt.Rows[i]["FullName"].ToString()) + "</div>");
+                sb.Append("<div class=\"Type\">" + HttpUtility.HtmlEncode(dt.Rows[i]["DepartmentName"].ToString()) + "</div>");
                 sb.Append("<div class=\"Time\">" + DateTime.Parse(dt.Rows[i]["CreateDate"].ToString()).ToString("yyyy-MM-dd") + "</div>");
                 sb.Append("<div class=\"Time\">" + DateTime.Parse(dt.Rows[i]["CreateDate"].ToString()).ToString("HH:mm") + "</div>");
                 sb.Append("</td>");
                 sb.Append("<td class=\"Info\">");
                 sb.Append("<div class=\"Info\">");
-                sb.Append("<b>" + dt.Rows[i]["Title"].ToString() + "</b>");
-                sb.Append("<div class=\"Content\">" + dt.Rows[i]["Description"].ToString() + "</div>");
+                sb.Append("<b>" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</b>");
+                sb.Append("<div class=\"Content\">" + HttpUtility.HtmlEncode(dt.Rows[i]["Description"].ToString()) + "</div>");
                 sb.Append("</div>");
                 sb.Append("</td>");
                 sb.Append("</tr>");
