@@ -99,7 +99,7 @@ public partial class Project_List : MyPage
                 sb.Append(HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()));
                 sb.Append("</a>");
                 sb.Append("</td>");
-                DataTable dtChild = Sql.SqlQueryDS("select * from Project_Item where fk_Project=" + dt.Rows[i]["pk_Project"].ToString() + " and StartDate<='" + EndDate.ToString("yyyy-MM-dd") + "' and EndDate>='" + StartDate.ToString("yyyy-MM-dd") + "' order by pk_Item asc").Tables[0];
+                DataTable dtChild = Sql.SqlQueryDS("select * from Project_Item where fk_Project=" + dt.Rows[i]["pk_Project"].ToString() + " and StartDate<='" + EndDate.ToString("yyyy-MM-dd") + "' and EndDate>='" + StartDate.ToString("yyyy-MM-dd") + "' order by StartDate asc, pk_Item asc").Tables[0];
                 int j = 0;
                 for (int k = 1; k < (Days + 1); k++)
                 {
@@ -128,6 +128,10 @@ public partial class Project_List : MyPage
                             if (m == k)
                             {
                                 j = j + 1;
+                                while (j < dtChild.Rows.Count && DateTime.Parse(dtChild.Rows[j]["StartDate"].ToString()).Date <= ChildEndDate.Date)
+                                {
+                                    j = j + 1;
+                                }
                             }
                         }
                         else

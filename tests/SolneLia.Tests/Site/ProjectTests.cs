@@ -61,14 +61,20 @@ namespace SolneLia.Tests.Site
         public void ListSearchesPagesAndShowsItemsOfTheMonth()
         {
             for (int i = 1; i <= 21; i++) NewProject("-" + i.ToString("00"), 1);
-            string month = DateTime.Now.ToString("yyyy-MM-01");
-            Sql.SqlQuery("insert into Project_Item (fk_Project, Title, Complete, StartDate, EndDate) values ("
-                + Scalar("select min(pk_Project) from Project_List where Number like '" + tag + "%'") + ", N'" + tag + "-phase', 50, '" + month + "', '" + month + "')");
+            string month = DateTime.Now.ToString("yyyy-MM-");
+            int first = Scalar("select min(pk_Project) from Project_List where Number like '" + tag + "%'");
+            // items are shown in the order of their start days, whatever the order they were added in
+            foreach (string[] item in new[] { new[] { "-phase", "50", "01", "01" }, new[] { "-late", "0", "20", "21" }, new[] { "-early", "0", "05", "06" } })
+            {
+                Sql.SqlQuery("insert into Project_Item (fk_Project, Title, Complete, StartDate, EndDate) values (" + first + ", N'" + tag + item[0] + "', " + item[1] + ", '" + month + item[2] + "', '" + month + item[3] + "')");
+            }
             SiteClient client = SiteClient.StaffLogin();
             client.Get("Project/List.aspx?active=");
             client.PostBack(M + "lnbSearch", "", M + "txtKeyword", tag);
             StringAssert.Contains(tag + "-01", client.Html);
             StringAssert.Contains(tag + "-phase（50%）", client.Html);
+            StringAssert.Contains(tag + "-early（0%）", client.Html);
+            StringAssert.Contains(tag + "-late（0%）", client.Html);
             StringAssert.DoesNotContain(tag + "-21", client.Html);
 
             client.PostBack(M + "ListPager", "2");
