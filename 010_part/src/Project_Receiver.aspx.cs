@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.Security;
 using System.Web.UI.WebControls;
 using SolneLia.Api.UI;
@@ -75,7 +76,7 @@ public partial class Project_Receiver : MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string ImgUrl = "../Files.aspx?image=" + Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImgUrl + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblFullName")).Text + "\"><img src=\"" + ImgUrl + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImgUrl + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblFullName")).Text) + "\"><img src=\"" + ImgUrl + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -103,7 +104,7 @@ public partial class Project_Receiver : MyPage
                 fullNames = fullNames.Substring(0, fullNames.Length - 2);
                 ids = ids.Substring(0, ids.Length - 1);
             }
-            Script.RunScript(this, "setReceiver1('" + fullNames + "','" + ids + "')");
+            Script.RunScript(this, "setReceiver1('" + HttpUtility.JavaScriptStringEncode(fullNames) + "','" + HttpUtility.JavaScriptStringEncode(ids) + "')");
         }
     }
 
