@@ -107,7 +107,7 @@ public class Project_SelectMember : SolneLia.Api.UI.MyPage, System.Web.SessionSt
             {
                 string filename = SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
                 string filelink = "../Files.aspx?image=" + filename;
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + filelink + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblFullName")).Text + "\"><img src=\"" + filelink + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + filelink + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlEncode(((Label)e.Row.FindControl("lblFullName")).Text) + "\"><img src=\"" + filelink + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
