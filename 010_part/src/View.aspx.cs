@@ -53,8 +53,8 @@ public partial class Project_View : MyPage
                     SolneLia.Office.Customer.List customer = new SolneLia.Office.Customer.List();
                     customer.GetData(int.Parse(dt.Rows[0]["fk_Customer"].ToString()));
 
-                    lblTitle.Text = dt.Rows[0]["Title"].ToString() + " " + StatusID.GetStatusName("Project_List", dt.Rows[0]["StatusID"].ToString(), "CHS");
-                    lblFrom.Text = "负责：" + user.FullName + "&nbsp;&nbsp;&nbsp;类型：" + TypeID.GetTypeName("Project_List", dt.Rows[0]["TypeID"].ToString(), "CHS") + "&nbsp;&nbsp;&nbsp;客户：" + customer.FullName;
+                    lblTitle.Text = HttpUtility.HtmlEncode(dt.Rows[0]["Title"].ToString()) + " " + StatusID.GetStatusName("Project_List", dt.Rows[0]["StatusID"].ToString(), "CHS");
+                    lblFrom.Text = "负责：" + HttpUtility.HtmlEncode(user.FullName) + "&nbsp;&nbsp;&nbsp;类型：" + TypeID.GetTypeName("Project_List", dt.Rows[0]["TypeID"].ToString(), "CHS") + "&nbsp;&nbsp;&nbsp;客户：" + HttpUtility.HtmlEncode(customer.FullName);
                     lblDate.Text = DateTime.Parse(dt.Rows[0]["StartDate"].ToString()).ToString("yyyy-MM-dd") + " 至 " + DateTime.Parse(dt.Rows[0]["EndDate"].ToString()).ToString("yyyy-MM-dd");
                     lblDescription.Text = dt.Rows[0]["Description"].ToString();
                     lblNumber.Text = dt.Rows[0]["Number"].ToString();
