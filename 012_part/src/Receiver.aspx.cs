@@ -82,7 +82,7 @@ public partial class Process_Receiver : SolneLia.Api.UI.MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string fileAddr = "../Files.aspx?image=" + Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + fileAddr + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblFullName")).Text + "\"><img src=\"" + fileAddr + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + fileAddr + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblFullName")).Text) + "\"><img src=\"" + fileAddr + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -113,7 +113,7 @@ public partial class Process_Receiver : SolneLia.Api.UI.MyPage
                 UserTures = UserTures.Substring(0, UserTures.Length - 2);
                 UserIDS = UserIDS.Substring(0, UserIDS.Length - 1);
             }
-            Script.RunScript(this, "window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value='" + UserTures + "';" + "window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value='" + UserIDS + "';" + "window.parent.$.fancybox.close();");
+            Script.RunScript(this, "window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value='" + HttpUtility.JavaScriptStringEncode(UserTures) + "';" + "window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value='" + UserIDS + "';" + "window.parent.$.fancybox.close();");
         }
     }
 
@@ -141,7 +141,7 @@ public partial class Process_Receiver : SolneLia.Api.UI.MyPage
                 UserTures = UserTures.Substring(0, UserTures.Length - 2);
                 UserIDS = UserIDS.Substring(0, UserIDS.Length - 1);
             }
-            Script.RunScript(this, "window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value=window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value+'; " + UserTures + "';" + "window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value=window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value+'|" + UserIDS + "';" + "window.parent.$.fancybox.close();");
+            Script.RunScript(this, "window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value=window.parent.document.getElementById('ctl00_cphMain_txtReceiver').value+'; " + HttpUtility.JavaScriptStringEncode(UserTures) + "';" + "window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value=window.parent.document.getElementById('ctl00_cphMain_txtReceiverID').value+'|" + UserIDS + "';" + "window.parent.$.fancybox.close();");
         }
     }
 }
