@@ -156,6 +156,7 @@ public partial class Order_Report : SolneLia.Api.UI.MyPage
             {
                 string name = dt.Rows[i]["ProductName"].ToString();
                 if (name=="") { name = "其它"; }
+                name = HttpUtility.JavaScriptStringEncode(name);
                 xAxis += "'"+name+"',";
                 chartData += "{ value: "+dt.Rows[i]["Counter"].ToString()+", name: '"+name+"' },";
             }
