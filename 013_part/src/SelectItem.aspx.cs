@@ -97,7 +97,7 @@ public partial class Order_SelectItem : MyPage
             {
                 string imgsrc = "../Files.aspx?image=" + SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
 
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + imgsrc + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblProductName")).Text + "\"><img src=\"" + imgsrc + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + imgsrc + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblProductName")).Text) + "\"><img src=\"" + imgsrc + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -117,7 +117,7 @@ public partial class Order_SelectItem : MyPage
             string qty = "1";
             string remark = "";
 
-            ((HyperLink)e.Row.FindControl("gvAdd")).Attributes.Add("onclick", "openPanel('" + pk_Product + "','" + imgsrc_Product + "','" + productName + "','" + number + "','" + model + "','" + price + "','" + unit + "','" + qty + "','" + remark + "')");
+            ((HyperLink)e.Row.FindControl("gvAdd")).Attributes.Add("onclick", "openPanel('" + HttpUtility.JavaScriptStringEncode(pk_Product) + "','" + HttpUtility.JavaScriptStringEncode(imgsrc_Product) + "','" + HttpUtility.JavaScriptStringEncode(productName) + "','" + HttpUtility.JavaScriptStringEncode(number) + "','" + HttpUtility.JavaScriptStringEncode(model) + "','" + HttpUtility.JavaScriptStringEncode(price) + "','" + HttpUtility.JavaScriptStringEncode(unit) + "','" + qty + "','" + remark + "')");
         }
     }
     protected void GridView1_RowCreated(object sender, GridViewRowEventArgs e)

@@ -104,7 +104,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string ImageUrlString = "../Files.aspx?image=" + SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImageUrlString + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblProductName")).Text + "\"><img src=\"" + ImageUrlString + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImageUrlString + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblProductName")).Text) + "\"><img src=\"" + ImageUrlString + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -232,7 +232,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string ImageUrlString = "../Files.aspx?image=" + SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImageUrlString + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblProductName")).Text + "\"><img src=\"" + ImageUrlString + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + ImageUrlString + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblProductName")).Text) + "\"><img src=\"" + ImageUrlString + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {

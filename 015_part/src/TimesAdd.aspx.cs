@@ -93,7 +93,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string images = "../Files.aspx?image=" + SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + images + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblProductName")).Text + "\"><img src=\"" + images + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + images + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblProductName")).Text) + "\"><img src=\"" + images + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
@@ -229,7 +229,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
             if (((Label)e.Row.FindControl("lblThumbnail")).Text != "")
             {
                 string images = "../Files.aspx?image=" + SolneLia.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblThumbnail")).Text);
-                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + images + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + ((Label)e.Row.FindControl("lblProductName")).Text + "\"><img src=\"" + images + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
+                ((Label)e.Row.FindControl("lblThumbnail")).Text = "<a href=\"" + images + "\" class=\"fancybox fancybox.image\" data-fancybox-group=\"gallery\" title=\"" + HttpUtility.HtmlAttributeEncode(((Label)e.Row.FindControl("lblProductName")).Text) + "\"><img src=\"" + images + "&cut=50,50\" class=\"img-circle\" style=\"width:25px; height:25px;\" /></a>";
             }
             else
             {
