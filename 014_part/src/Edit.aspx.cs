@@ -45,9 +45,9 @@ public partial class Chance_Edit : SolneLia.Api.UI.MyPage
                 txtReceiver.Text = myCustomer.FullName;
                 txtReceiverID.Text = myList.fk_Customer.ToString();
                 txtTitle.Text = myList.Title;
-                // The "N0" format drops decimals and inserts group separators, so 1234.5 shows as
-                // "1,235". On save the amount is parsed back through ToDecimal.
-                txtAmount.Text = myList.Amount.ToString("N0");
+                // The amount is shown in full without group separators, so 1234.5 shows as
+                // "1234.5". On save the amount is parsed back through ToDecimal.
+                txtAmount.Text = myList.Amount.ToString();
                 txtSource.Text = myList.Source;
                 // AlertDate is stored as text with a time part, and only the date part is shown
                 // for editing.
