@@ -80,7 +80,7 @@ public partial class Trade_Fast : MyPage
 
         if (memberinfo.pk_Member > 0)
         {
-            str = "会员：" + memberinfo.FullName + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + memberinfo.LevelID +
+            str = "会员：" + HttpUtility.HtmlEncode(memberinfo.FullName) + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + memberinfo.LevelID +
                 "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + memberinfo.Powers + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + memberinfo.Point.ToString("N0");
         }
         else
@@ -96,7 +96,7 @@ public partial class Trade_Fast : MyPage
 
         txtOrderRemark.Text = txtRemark.Text.Trim();
 
-        Util.RunScript(this.Page, UpdatePanel1, "openOrder('"+str+"');");
+        Util.RunScript(this.Page, UpdatePanel1, "openOrder('"+HttpUtility.JavaScriptStringEncode(str)+"');");
     }
 
     protected void ChangePrice_TextChanged(object sender, EventArgs e)
