@@ -144,7 +144,14 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
         GridViewRow gvr = gvQty.NamingContainer as GridViewRow;
         int index = gvr.RowIndex;
 
-        if (int.Parse(((TextBox)GridView1.Rows[index].FindControl("txtQty")).Text) > int.Parse(((Label)GridView1.Rows[index].FindControl("lblInventory")).Text))
+        int qty;
+        if (!int.TryParse(((TextBox)GridView1.Rows[index].FindControl("txtQty")).Text, out qty))
+        {
+            Util.RunScript(this.Page, UpdatePanel1, "alert('数量无效');");
+            return;
+        }
+
+        if (qty > int.Parse(((Label)GridView1.Rows[index].FindControl("lblInventory")).Text))
         {
             Util.RunScript(this.Page, UpdatePanel1, "alert('库存不足');");
             return;
@@ -301,7 +308,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
 
         if (ml.pk_Member > 0)
         {
-            memberInfo = "会员：" + ml.FullName + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + ml.LevelID + "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + ml.Powers + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + ml.Point.ToString("N0");
+            memberInfo = "会员：" + HttpUtility.HtmlEncode(ml.FullName) + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + ml.LevelID + "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + ml.Powers + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + ml.Point.ToString("N0");
         }
         else
         {
@@ -316,7 +323,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
         txtZhaoLing.Text = "0";
         txtOrderRemark.Text = txtRemark.Text.Trim();
 
-        Util.RunScript(this.Page, UpdatePanel1, "openOrder('" + memberInfo + "');");
+        Util.RunScript(this.Page, UpdatePanel1, "openOrder('" + HttpUtility.JavaScriptStringEncode(memberInfo) + "');");
     }
 
     protected void ChangePrice_TextChanged(object sender, EventArgs e)
@@ -415,7 +422,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
 
                 ds.Freight = 0;
                 ds.Premium = 0;
-                ds.Amount = SolneLia.Office.String.ToDecimal(lblTotalAmount.Text);
+                ds.Amount = SolneLia.Office.String.ToDecimal(txtYingFu.Text.Trim());
                 ds.Gross = 0;
                 ds.Currency = 0;
                 ds.fk_Account = _payType;

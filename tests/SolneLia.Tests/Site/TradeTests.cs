@@ -131,6 +131,19 @@ namespace SolneLia.Tests.Site
         }
 
         [Test]
+        public void ProductSaleChargesTheAmountDue()
+        {
+            SiteClient client = SiteClient.StaffLogin();
+            client.Get("Trade/Product.aspx");
+            client.PostBack(P + "lnbSearch", "", P + "txtSearch", tag);
+            client.PostBack(P + "GridView2$ctl02$gvAdd", "");
+            client.PostBack(P + "GridView1$ctl02$txtQty", "", P + "GridView1$ctl02$txtQty", "2");
+            client.PostBack(P + "lnbOrder", "", Picked());
+            StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "确认结算", P + "ddlPayType", "1", P + "txtYingFu", "20", P + "txtOrderRemark", tag));
+            Assert.AreEqual("20.00|80.00", Order("Amount", 0) + "|" + Value("select Powers from Member_List where pk_Member=" + member));
+        }
+
+        [Test]
         public void TimesAreToppedUpThenUsed()
         {
             Db.SqlQuery("insert into Product_List (fk_User, ProductName, CustomerPrice, TypeID) values (1, '" + tag + "c2', 50, 1)");
