@@ -263,6 +263,11 @@ public partial class Trade_Timer : MyPage
 
             SolneLia.Office.Member.Timer obChange = new SolneLia.Office.Member.Timer();
             obChange.GetData(int.Parse(txtID.Text.Trim()));
+            if (obChange.StatusID == 1)
+            {
+                Util.RunScript(this.Page, UpdatePanel1, "alert('该计时已结算');");
+                return;
+            }
             obChange.EndTime = System.DateTime.Now.ToString();
             obChange.StatusID = 1;
             obChange.ModifyUser = Int32.Parse(this.Session["UserID"].ToString());

@@ -183,6 +183,8 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "结账", P + "txtID", timer, P + "txtMemberID", "0", P + "txtYingFu", "15", P + "txtShiFu", "20", P + "ddlPayType", "0", P + "txtOrderRemark", tag));
             Assert.AreEqual("15.00|0|散客", Order("Amount", 4) + "|" + Order("fk_Customer", 4) + "|" + Order("CustomerName", 4));
             Assert.AreEqual("1", Value("select StatusID from Member_Timer where pk_Timer=" + timer));
+            StringAssert.Contains("该计时已结算", client.Post(P + "btnOrder", "结账", P + "txtID", timer, P + "txtMemberID", "0", P + "txtYingFu", "15", P + "txtShiFu", "20", P + "ddlPayType", "0", P + "txtOrderRemark", tag));
+            Assert.AreEqual(1, Db.GetResultCount("Order_List", "Remark='" + tag + "'"));
         }
 
         [Test]
