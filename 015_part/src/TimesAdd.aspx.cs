@@ -148,7 +148,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
         SolneLia.Office.Cart.List item = new SolneLia.Office.Cart.List();
         item.GetData(int.Parse(((Label)GridView1.Rows[row].FindControl("lblID")).Text));
         item.Price = decimal.Parse(((TextBox)GridView1.Rows[row].FindControl("txtPrice")).Text);
-        item.Qty = int.Parse(((TextBox)GridView1.Rows[row].FindControl("txtQty")).Text.Trim());
+        item.Qty = SolneLia.Office.String.ToInt(((TextBox)GridView1.Rows[row].FindControl("txtQty")).Text.Trim());
         item.UpdateData(item.pk_Cart);
 
         BindTotal();
@@ -306,7 +306,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
         item.GetData(int.Parse(txtCustomerID.Text.Trim()));
         if (item.pk_Member > 0)
         {
-            customer = "会员：" + item.FullName
+            customer = "会员：" + HttpUtility.HtmlEncode(item.FullName)
                 + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + item.LevelID
                 + "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + item.Powers
                 + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + item.Point.ToString("N0");
@@ -322,7 +322,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
         txtZhaoLing.Text = "0";
         txtOrderRemark.Text = txtRemark.Text.Trim();
        
-        Util.RunScript(this.Page, UpdatePanel1, "openOrder('" + customer + "');");
+        Util.RunScript(this.Page, UpdatePanel1, "openOrder('" + HttpUtility.JavaScriptStringEncode(customer) + "');");
     }
 
     protected void ChangePrice_TextChanged(object sender, EventArgs e)
@@ -421,7 +421,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
 
             order.Freight = 0;
             order.Premium = 0;
-            order.Amount =SolneLia.Office.String.ToDecimal(lblTotalAmount.Text);
+            order.Amount =SolneLia.Office.String.ToDecimal(txtYingFu.Text.Trim());
             order.Gross =0;
             order.Currency = 0;
 
@@ -484,8 +484,8 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
                 mTimes.GetData(customer, oItem.fk_Product);
                 if (mTimes.pk_Times > 0)
                 {
-                    mTimes.TotalTimes = oItem.Qty;
-                    mTimes.SurplusTimes = oItem.Qty;
+                    mTimes.TotalTimes += oItem.Qty;
+                    mTimes.SurplusTimes += oItem.Qty;
                     mTimes.Amount = oItem.Amount;
                     mTimes.ModifyUser = int.Parse(Session["UserID"].ToString());
                     mTimes.ModifyDate = System.DateTime.Now.ToString();

@@ -158,14 +158,14 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "确认结算", P + "ddlPayType", "0"));
             Assert.AreEqual("550.00|0", Order("Amount", 3) + "|" + Order("fk_Account", 3));
             Assert.AreEqual("100.00", Value("select Point from Member_List where pk_Member=" + member));
-            // each card keeps its own row: the one held before is set to the times bought, the new one is added
-            Assert.AreEqual("5|1", Value("select SurplusTimes from Member_Times where fk_Product=" + card) + "|" + Value("select SurplusTimes from View_Member_Times where ProductName='" + tag + "c2'"));
+            // each card keeps its own row: the times bought are added to the one held before, the new one is added
+            Assert.AreEqual("8|1", Value("select SurplusTimes from Member_Times where fk_Product=" + card) + "|" + Value("select SurplusTimes from View_Member_Times where ProductName='" + tag + "c2'"));
 
             client.Get("Trade/Times.aspx");
-            StringAssert.Contains("lblSurplusTimes\">5<", client.PostBack(P + "lnbSearch", "", P + "txtKeyword", tag));
+            StringAssert.Contains("lblSurplusTimes\">8<", client.PostBack(P + "lnbSearch", "", P + "txtKeyword", tag));
             StringAssert.Contains("扣次成功", client.PostBack(P + "GridView1$ctl02$gvMinus", ""));
-            StringAssert.Contains("lblSurplusTimes\">4<", client.Html);
-            Assert.AreEqual("4", Value("select SurplusTimes from Member_Times where fk_Product=" + card));
+            StringAssert.Contains("lblSurplusTimes\">7<", client.Html);
+            Assert.AreEqual("7", Value("select SurplusTimes from Member_Times where fk_Product=" + card));
             Assert.AreEqual(1, Db.GetResultCount("Member_TimesLog", "TypeID=0 and CurrentTimes=1 and fk_Member=" + member));
         }
 
