@@ -62,9 +62,10 @@ public partial class Trade_Balance : MyPage
             string strEmail = "";
             string strAddress = "";
             SolneLia.Office.Member.List oMember = new SolneLia.Office.Member.List();
-            // The member is looked up by the search keyword, not by txtCustomerID; if nothing
-            // matches, the defaults below remain and the member ID stays 0.
-            oMember.GetData(txtKeyword.Text.Trim());
+            // The member is looked up by txtCustomerID; if nothing matches, no top-up is recorded.
+            int intCustomerID;
+            int.TryParse(txtCustomerID.Text.Trim(), out intCustomerID);
+            oMember.GetData(intCustomerID);
             if (oMember.pk_Member > 0)
             {
                 intMemberID = oMember.pk_Member;
@@ -74,6 +75,11 @@ public partial class Trade_Balance : MyPage
                 strMobile = oMember.Mobile;
                 strEmail = oMember.Email;
                 strAddress = oMember.Address;
+            }
+            else
+            {
+                Util.RunScript(Page, UpdatePanel1, "alert('请选择会员');");
+                return;
             }
 
 

@@ -222,6 +222,10 @@ namespace SolneLia.Tests.Site
             Assert.AreEqual("320", Value("select Powers from Member_List where pk_Member=" + member));
             Assert.AreEqual("220.00|0", Order("Amount", 2) + "|" + Order("fk_Account", 2));
             Assert.AreEqual("220.00", Value("select AmountTotal from Member_Balance where TypeID=0 and fk_Member=" + member));
+            // the picked member is credited, whatever the search box holds afterwards
+            client.Get("Trade/Balance.aspx");
+            StringAssert.Contains("充值成功", client.Post(With(Picked(), P + "btnOrder", "确认充值", P + "txtKeyword", "", P + "txtAmount1", "10", P + "txtRemark", tag)));
+            Assert.AreEqual("330", Value("select Powers from Member_List where pk_Member=" + member));
         }
     }
 }
