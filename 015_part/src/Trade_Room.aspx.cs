@@ -113,7 +113,7 @@ public partial class Trade_Room : MyPage
                 {
                     sb.Append("<div class=\"list-item-time\">暂无时间</div>");
                 }
-                sb.Append("<div class=\"list-item-num\">" + dt.Rows[i]["Title"].ToString() + "</div>");
+                sb.Append("<div class=\"list-item-num\">" + HttpUtility.HtmlEncode(dt.Rows[i]["Title"].ToString()) + "</div>");
                 sb.Append("<div class=\"list-item-detail\" onclick=\"openUrl('RoomEdit.aspx?id=" + Security.EncryptString(dt.Rows[i]["pk_Set"].ToString()) + "')\">进入【" + SolneLia.Office.Sys.TypeID.GetTypeName("Member_RoomSet", dt.Rows[i]["TypeID"].ToString(), "CHS") + "】</div>");
                 sb.Append("</div>");
             }
