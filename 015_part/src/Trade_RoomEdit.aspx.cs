@@ -187,15 +187,15 @@ public partial class Trade_RoomEdit : MyPage
                 if (oMember.pk_Member > 0)
                 {
                     // The member summary is embedded inside a single-quoted JavaScript argument,
-                    // so a quote in the name or level would break the onclick.
-                    strMember = "会员：" + oMember.FullName + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + oMember.LevelID + "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + oMember.Powers + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + oMember.Point.ToString("N0");
+                    // so it is encoded before being written into the onclick.
+                    strMember = "会员：" + HttpUtility.HtmlEncode(oMember.FullName) + "&nbsp;&nbsp;&nbsp;&nbsp;等级：" + oMember.LevelID + "&nbsp;&nbsp;&nbsp;&nbsp;余额：" + oMember.Powers + "&nbsp;&nbsp;&nbsp;&nbsp;积分：" + oMember.Point.ToString("N0");
                 }
                 else
                 {
                     strMember = "会员：散客";
                 }
 
-                ((HyperLink)e.Row.FindControl("gvEnd")).Attributes.Add("onclick", "openPanel('" + strUserID + "','" + strMemberID + "','" + timeSpan + "','" + strMember + "')");
+                ((HyperLink)e.Row.FindControl("gvEnd")).Attributes.Add("onclick", "openPanel('" + strUserID + "','" + strMemberID + "','" + timeSpan + "','" + HttpUtility.JavaScriptStringEncode(strMember) + "')");
             }
             ((Label)e.Row.FindControl("lblStatus")).Text = StatusID.GetStatusName("Member_Room", ((Label)e.Row.FindControl("lblStatus")).Text, "CHS");
             if (((Label)e.Row.FindControl("lblStartTime")).Text != "")
@@ -239,20 +239,11 @@ public partial class Trade_RoomEdit : MyPage
         {
             Room oRoom = new Room();
             oRoom.GetData(int.Parse(txtID.Text.Trim()));
-            // The session is closed and the room freed before the balance or points checks below,
-            // so a rejected payment still leaves the session settled with no order recorded.
-            oRoom.EndTime = System.DateTime.Now.ToString();
-            oRoom.StatusID = 1;
-            oRoom.ModifyUser = int.Parse(Session["UserID"].ToString());
-            oRoom.ModifyDate = System.DateTime.Now.ToString();
-            oRoom.UpdateData(oRoom.pk_Room);
-
-            RoomSet oSet = new RoomSet();
-            oSet.GetData(int.Parse(ViewState["pk_Set"].ToString()));
-            oSet.StatusID = 1;
-            oSet.IsUse = false;
-            oSet.UpdateData(oSet.pk_Set);
-            btnAdd.Enabled = true;
+            if (oRoom.StatusID == 1)
+            {
+                Util.RunScript(Page, UpdatePanel1, "alert('该房台已结算');");
+                return;
+            }
 
             // Payment type 1 draws on the stored balance and 2 on points; any other value is
             // recorded on the order with no deduction.
@@ -294,6 +285,21 @@ public partial class Trade_RoomEdit : MyPage
                 Util.RunScript(Page, UpdatePanel1, "alert('积分不足')");
                 return;
             }
+
+            // The session is closed and the room freed only once the balance or points checks
+            // above have passed.
+            oRoom.EndTime = System.DateTime.Now.ToString();
+            oRoom.StatusID = 1;
+            oRoom.ModifyUser = int.Parse(Session["UserID"].ToString());
+            oRoom.ModifyDate = System.DateTime.Now.ToString();
+            oRoom.UpdateData(oRoom.pk_Room);
+
+            RoomSet oSet = new RoomSet();
+            oSet.GetData(int.Parse(ViewState["pk_Set"].ToString()));
+            oSet.StatusID = 1;
+            oSet.IsUse = false;
+            oSet.UpdateData(oSet.pk_Set);
+            btnAdd.Enabled = true;
 
             // 记录订单
             SolneLia.Office.Order.List oOrder = new SolneLia.Office.Order.List();

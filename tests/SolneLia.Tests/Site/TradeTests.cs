@@ -202,7 +202,10 @@ namespace SolneLia.Tests.Site
             client.Post(With(Picked(), P + "btnAdd", "开台"));
             Assert.AreEqual("2", Value("select StatusID from Member_RoomSet where pk_Set=" + set));
             string room = Value("select pk_Room from Member_Room where fk_Set=" + set);
+            StringAssert.Contains("余额不足", client.Post(P + "btnOrder", "结账", P + "txtID", room, P + "txtMemberID", member, P + "txtYingFu", "400", P + "txtShiFu", "400", P + "ddlPayType", "1", P + "txtOrderRemark", tag));
+            Assert.AreEqual("0", Value("select StatusID from Member_Room where pk_Room=" + room));
             StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "结账", P + "txtID", room, P + "txtMemberID", member, P + "txtYingFu", "40", P + "txtShiFu", "40", P + "ddlPayType", "1", P + "txtOrderRemark", tag));
+            StringAssert.Contains("该房台已结算", client.Post(P + "btnOrder", "结账", P + "txtID", room, P + "txtMemberID", member, P + "txtYingFu", "40", P + "txtShiFu", "40", P + "ddlPayType", "1", P + "txtOrderRemark", tag));
             Assert.AreEqual("40.00|1", Order("Amount", 5) + "|" + Order("fk_Account", 5));
             Assert.AreEqual("60.00", Value("select Powers from Member_List where pk_Member=" + member));
             Assert.AreEqual("1|1", Value("select StatusID from Member_Room where pk_Room=" + room) + "|" + Value("select StatusID from Member_RoomSet where pk_Set=" + set));
