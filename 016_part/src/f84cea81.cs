@@ -425,6 +425,10 @@ public class Product_InventoryEdit : SolneLia.Api.UI.MyPage, System.Web.SessionS
         }
         SolneLia.Office.Product.List product = new SolneLia.Office.Product.List();
         product.GetData(int.Parse(this.ViewState["pk_Product"].ToString()));
+        if (((this.Session["UserID"].ToString() != product.fk_User.ToString()) 
+                    && (SolneLia.Office.Sql.GetRolePower(int.Parse(this.Session["UserID"].ToString())) < 100))) {
+            return;
+        }
         int new_product_qty = product.Qty;
         new_product_qty = (new_product_qty + qty);
         product.Qty = new_product_qty;
@@ -441,6 +445,10 @@ public class Product_InventoryEdit : SolneLia.Api.UI.MyPage, System.Web.SessionS
         }
         SolneLia.Office.Product.List product = new SolneLia.Office.Product.List();
         product.GetData(int.Parse(this.ViewState["pk_Product"].ToString()));
+        if (((this.Session["UserID"].ToString() != product.fk_User.ToString()) 
+                    && (SolneLia.Office.Sql.GetRolePower(int.Parse(this.Session["UserID"].ToString())) < 100))) {
+            return;
+        }
         int new_product_qty = product.Qty;
         new_product_qty = (new_product_qty - qty);
         if ((new_product_qty < 0)) {

@@ -105,6 +105,16 @@ namespace SolneLia.Tests.Site
             Assert.AreEqual("9", Value("select Qty from Product_List where pk_Product=" + id));
             DataTable moves = Db.SqlQueryDS("select TypeID, Qty, InventoryQty from Product_Inventory where fk_Product=" + id + " order by pk_Inventory").Tables[0];
             Assert.AreEqual("0 7 12|1 -3 9", string.Join("|", moves.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1] + " " + r[2])));
+
+            // a user below full power does not move the stock of another user's product
+            Db.SqlQuery("insert into User_List (UserName, Password, FullName, fk_Department, fk_Role) values ('pteststaff', '7fef6171469e80d32c0559f88b377245', 'pteststaff', 1, 2)");
+            SiteClient staff = new SiteClient(SiteClient.Office);
+            staff.Get("Login.aspx");
+            staff.Post("btnLogin", "登录", "txtUserName", "pteststaff", "txtPassword", "admin888");
+            staff.Get("Product/InventoryEdit.aspx?id=" + Security.EncryptString(id));
+            staff.Post(P + "btnGet", "入库", P + "txtQty", "7");
+            Db.SqlQuery("delete from User_List where UserName='pteststaff'");
+            Assert.AreEqual("9", Value("select Qty from Product_List where pk_Product=" + id));
         }
 
         [Test]
