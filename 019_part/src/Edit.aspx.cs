@@ -39,9 +39,9 @@ public partial class Campaign_Edit : MyPage
                 txtContent.Text = dbCampaign.Description;
                 txtTarget.Text = dbCampaign.Target;
                 txtResult.Text = dbCampaign.Result;
-                // N0 rounds the budget to a whole number with separators, so 1234.56 shows as
-                // 1,235. That shown text is what gets parsed on save.
-                txtBudget.Text = dbCampaign.Budget.ToString("N0");
+                // The budget is shown in full, without rounding or separators. That shown text is
+                // what gets parsed on save.
+                txtBudget.Text = dbCampaign.Budget.ToString();
                 txtStartDate.Text = DateTime.Parse(dbCampaign.StartDate).ToString("yyyy-MM-dd");
                 txtEndDate.Text = DateTime.Parse(dbCampaign.EndDate).ToString("yyyy-MM-dd");
                 Title = "活动编辑：" + txtTitle.Text.Trim();

@@ -160,19 +160,21 @@ namespace SolneLia.Tests.Site
             Sql.SqlQuery("delete from Invoice_List where pk_Invoice=" + id);
         }
 
-        [TestCase("Chance", "txtSource", "pk_Chance")]
-        [TestCase("Campaign", "txtTarget", "pk_Campaign")]
-        public void EditSavesAndShowsSavedValues(string module, string field, string pk)
+        [TestCase("Chance", "txtSource", "pk_Chance", "Amount")]
+        [TestCase("Campaign", "txtTarget", "pk_Campaign", "Budget")]
+        public void EditSavesAndShowsSavedValues(string module, string field, string pk, string amount)
         {
             string key = Key();
             SiteClient client = SiteClient.StaffLogin();
             client.Get(module + "/Edit.aspx");
-            client.Post(F("btnSave"), "保存", F("txtTitle"), key, F(field), key + "f", F("ddlStatus"), "1");
+            client.Post(F("btnSave"), "保存", F("txtTitle"), key, F(field), key + "f", F("ddlStatus"), "1", F("txt" + amount), "1234.56");
             StringAssert.EndsWith("/" + module + "/List.aspx?active=", client.Url);
             int id = Id("select " + pk + " from " + module + "_List where Title='" + key + "'");
             client.Get(module + "/Edit.aspx?id=" + Enc(id));
             StringAssert.Contains("value=\"" + key + "f\"", client.Html);
             StringAssert.Contains("<option selected=\"selected\" value=\"1\">", client.Html);
+            client.Post(F("btnSave"), "保存");
+            Assert.AreEqual(1, Sql.GetResultCount(module + "_List", pk + "=" + id + " and " + amount + "=1234.56"));
             Sql.SqlQuery("delete from " + module + "_List where " + pk + "=" + id);
         }
 
