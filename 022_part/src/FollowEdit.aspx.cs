@@ -108,8 +108,6 @@ public partial class Supplier_FollowEdit : SolneLia.Api.UI.MyPage
             cls.GetData(int.Parse(ViewState["pk_Follow"].ToString()));
 
             cls.fk_Supplier = int.Parse(txtReceiverID.Text.Trim());
-            cls.fk_User = int.Parse(Session["UserID"].ToString());
-            cls.fk_Department = int.Parse(Session["DepartmentID"].ToString());
 
             cls.TypeID = int.Parse(ddlType.SelectedValue);
             cls.StatusID = int.Parse(ddlStatus.SelectedValue);

@@ -197,6 +197,13 @@ namespace SolneLia.Tests.Site
             client.Post(F("btnSave"), "保存", F("txtTitle"), key + "f");
             StringAssert.Contains("/Supplier/Follow.aspx?type=", client.Url);
             StringAssert.Contains(key + "f", client.Html);
+            // another user's follow-up stays theirs when an administrator saves it
+            int follow = Id("select pk_Follow from Supplier_Follow where fk_Supplier=" + id);
+            int user = Id("select pk_User from User_List where UserName='" + staff + "'");
+            Sql.SqlQuery("update Supplier_Follow set fk_User=" + user + " where pk_Follow=" + follow);
+            client.Get("Supplier/FollowEdit.aspx?id=" + Enc(follow));
+            client.Post(F("btnSave"), "保存");
+            Assert.AreEqual(1, Sql.GetResultCount("Supplier_Follow", "pk_Follow=" + follow + " and fk_User=" + user));
             Sql.SqlQuery("delete from Supplier_Follow where fk_Supplier=" + id + "; delete from Supplier_List where pk_Supplier=" + id);
         }
 
