@@ -110,7 +110,7 @@ public partial class Supplier_Search : SolneLia.Api.UI.MyPage
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             HyperLink gvAdd = (HyperLink)e.Row.FindControl("gvAdd");
-            gvAdd.NavigateUrl = "javascript:setReceiver1('" + ((Label)e.Row.FindControl("lblFullName")).Text + "','" 
+            gvAdd.NavigateUrl = "javascript:setReceiver1('" + HttpUtility.JavaScriptStringEncode(((Label)e.Row.FindControl("lblFullName")).Text).Replace("%", "%25") + "','" 
                 + ((Label)e.Row.FindControl("lblID")).Text + "');";
 
             ((Label)e.Row.FindControl("lblType")).Text = TypeID.GetTypeName("Customer_List", 

@@ -82,7 +82,7 @@ public partial class Customer_Search : SolneLia.Api.UI.MyPage
     {
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            ((HyperLink)e.Row.FindControl("gvAdd")).NavigateUrl = "javascript:setReceiver1('" + ((Label)e.Row.FindControl("lblFullName")).Text + "','"
+            ((HyperLink)e.Row.FindControl("gvAdd")).NavigateUrl = "javascript:setReceiver1('" + System.Web.HttpUtility.JavaScriptStringEncode(((Label)e.Row.FindControl("lblFullName")).Text).Replace("%", "%25") + "','"
                 + ((Label)e.Row.FindControl("lblID")).Text + "');";
             ((Label)e.Row.FindControl("lblType")).Text = TypeID.GetTypeName("Customer_List", ((Label)e.Row.FindControl("lblType")).Text, "CHS");
             ((Label)e.Row.FindControl("lblStatus")).Text = StatusID.GetStatusName("Customer_List", ((Label)e.Row.FindControl("lblStatus")).Text, "CHS");
