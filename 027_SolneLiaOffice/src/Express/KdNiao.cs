@@ -53,8 +53,8 @@ namespace SolneLia.Office.Express
             string requestData = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>" +
                                  "<Content>" +
                                  "<OrderCode></OrderCode>" +
-                                 "<ShipperCode>SF</ShipperCode>" +
-                                 "<LogisticCode>589707398027</LogisticCode>" +
+                                 "<ShipperCode>" + ShipperCode + "</ShipperCode>" +
+                                 "<LogisticCode>" + LogisticCode + "</LogisticCode>" +
                                  "</Content>";
             Dictionary<String, String> param = new Dictionary<String, String>();
             param.Add("RequestData", HttpUtility.UrlEncode(requestData, Encoding.UTF8));
