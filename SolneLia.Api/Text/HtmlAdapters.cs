@@ -2,7 +2,7 @@ using System.Web.UI.Adapters;
 
 namespace SolneLia.Api.Text
 {
-    // Control adapters that the public site's browser mapping (017 ApplicationBrowserCapabilitiesFactory)
+    // Control adapters that the public site's browser mapping (Web/ASP/ApplicationBrowserCapabilitiesFactory.cs)
     // assigns to the head, title, link and meta controls. They render their control unchanged.
 
     public class HtmlHeadAdapter : ControlAdapter

@@ -1,7 +1,7 @@
 // Replacement for System.Web.Configuration.BrowserCapabilitiesFactory, which Mono's System.Web lacks
 // (an assembly holding a subclass of it breaks Assembly.GetTypes under Mono), and for the
 // App_Browsers control adapters that Mono drops. Declared in namespace ASP, so the public site's
-// ASP.ApplicationBrowserCapabilitiesFactory (017) derives from it unchanged. Register(), called from
+// ASP.ApplicationBrowserCapabilitiesFactory (Web/ASP) derives from it unchanged. Register(), called from
 // Application_Start, wraps the capabilities provider: each request's capabilities go through that
 // factory, and its adapter entries (assembly-qualified control type name -> adapter type name, the
 // .NET form) become the Type -> Type entries Mono's Control.ResolveAdapter reads.

@@ -1,6 +1,6 @@
 // Replacement for System.Web.UI.SessionPageStatePersister, whose constructor throws
 // NotImplementedException under Mono. It is declared in the global namespace, so code that says
-// "new SessionPageStatePersister(this)" with "using System.Web.UI;" (001 WebUI.Page) binds to this
+// "new SessionPageStatePersister(this)" with "using System.Web.UI;" (Office/WebUI.cs, WebUI.Page) binds to this
 // class. Page state is kept in the session under a new key per response; the key travels in a hidden
 // field. Like the .NET one, it keeps the last 9 states of a session.
 using System;
