@@ -46,11 +46,11 @@ public partial class Project_List : MyPage
 
     private void GridBind()
     {
-        AdminPager http = new AdminPager(ListPager);
-        http.PageSize = SolneLia.Office.String.PageSize();
-        http.ConnStr = Connection.ConnString();
-        http.TableName = "Project_List";
-        http.strGetFields = "*";
+        AdminPager pager = new AdminPager(ListPager);
+        pager.PageSize = SolneLia.Office.String.PageSize();
+        pager.ConnStr = Connection.ConnString();
+        pager.TableName = "Project_List";
+        pager.strGetFields = "*";
         string where = "1=1";
         if ((int)ViewState["RolePower"] < 100)
         {
@@ -61,10 +61,10 @@ public partial class Project_List : MyPage
             string keyword = CheckSql.Filter(txtKeyword.Text.Trim());
             where = where + " and (Title like '%" + keyword + "%' or Number like '%" + keyword + "%')";
         }
-        http.where = where;
-        http.fldName = ViewState["OrderByKey"].ToString();
-        http.OrderType = (bool)ViewState["OrderByType"];
-        TableDiv.InnerHtml = CreateTable(http.GetTable());
+        pager.where = where;
+        pager.fldName = ViewState["OrderByKey"].ToString();
+        pager.OrderType = (bool)ViewState["OrderByType"];
+        TableDiv.InnerHtml = CreateTable(pager.GetTable());
     }
 
     private string CreateTable(DataTable dt)

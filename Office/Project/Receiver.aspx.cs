@@ -31,20 +31,20 @@ public partial class Project_Receiver : MyPage
 
     private void GridBind()
     {
-        AdminPager http = new AdminPager(ListPager);
-        http.PageSize = SolneLia.Office.String.PageSize();
-        http.ConnStr = Connection.ConnString();
-        http.TableName = "View_User_List";
-        http.strGetFields = "*";
+        AdminPager pager = new AdminPager(ListPager);
+        pager.PageSize = SolneLia.Office.String.PageSize();
+        pager.ConnStr = Connection.ConnString();
+        pager.TableName = "View_User_List";
+        pager.strGetFields = "*";
         if (txtKeyword.Text.Trim() != "")
         {
             string keyword = CheckSql.Filter(txtKeyword.Text.Trim());
-            http.where = "(UserName like '%" + keyword + "%' or FullName like '%" + keyword + "%' or DepartmentName like '%" + keyword + "%')";
+            pager.where = "(UserName like '%" + keyword + "%' or FullName like '%" + keyword + "%' or DepartmentName like '%" + keyword + "%')";
         }
-        http.fldName = ViewState["OrderByKey"].ToString();
-        http.OrderType = (bool)ViewState["OrderByType"];
+        pager.fldName = ViewState["OrderByKey"].ToString();
+        pager.OrderType = (bool)ViewState["OrderByType"];
 
-        GridView1.DataSource = http.GetTable();
+        GridView1.DataSource = pager.GetTable();
         GridView1.DataBind();
     }
 
