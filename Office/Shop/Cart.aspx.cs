@@ -255,8 +255,7 @@ public partial class Default_Cart : WebUI.Page
         GridViewRow gvrow = txt.NamingContainer as GridViewRow;
         int rowindex = gvrow.RowIndex;
 
-        int qty;
-        int.TryParse(((TextBox)GridView1.Rows[rowindex].FindControl("txtQty")).Text.Trim(), out qty);
+        int qty = SolneLia.Office.String.ToInt(((TextBox)GridView1.Rows[rowindex].FindControl("txtQty")).Text.Trim());
         // A typed quantity above stock, zero, negative or non-numeric is not saved and the box
         // is reset to the stored quantity.
         SolneLia.Office.Member.Cart cart = new SolneLia.Office.Member.Cart();

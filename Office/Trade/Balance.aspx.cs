@@ -63,9 +63,7 @@ public partial class Trade_Balance : MyPage
             string strAddress = "";
             SolneLia.Office.Member.List oMember = new SolneLia.Office.Member.List();
             // The member is looked up by txtCustomerID; if nothing matches, no top-up is recorded.
-            int intCustomerID;
-            int.TryParse(txtCustomerID.Text.Trim(), out intCustomerID);
-            oMember.GetData(intCustomerID);
+            oMember.GetData(String.ToInt(txtCustomerID.Text.Trim()));
             if (oMember.pk_Member > 0)
             {
                 intMemberID = oMember.pk_Member;
