@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using SolneLia.Api.File;
 using SolneLia.Api.Text;
 using SolneLia.Api.UI;
+using SolneLia.Api.Web;
 
 public partial class Login : SolneLia.Api.UI.WebPage
 {   
@@ -101,7 +102,7 @@ public partial class Login : SolneLia.Api.UI.WebPage
                 objOnline.LoginTime = DateTime.Now.ToString();
                 objOnline.InsertData();
 
-                if (Request.QueryString["url"] != null && Request.QueryString["url"] != "" && IsLocalUrl(Request.QueryString["url"]))
+                if (Request.QueryString["url"] != null && Request.QueryString["url"] != "" && Domain.IsLocalUrl(Request.QueryString["url"]))
                 {
                     Response.Redirect(Request.QueryString["url"]);
                 }
@@ -121,17 +122,6 @@ public partial class Login : SolneLia.Api.UI.WebPage
         {
             Msg.Set("用户名或密码错误");
         }
-    }
-
-    private static bool IsLocalUrl(string url)
-    {
-        string u = url.Trim();
-        if (u == "" || u.StartsWith("//") || u.StartsWith("/\\") || u.StartsWith("\\") || u.IndexOfAny(new char[] { '\t', '\r', '\n' }) >= 0)
-        {
-            return false;
-        }
-        Uri uri;
-        return Uri.TryCreate(u, UriKind.Relative, out uri);
     }
 
     #endregion

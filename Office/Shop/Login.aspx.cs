@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using SolneLia.Office;
 using SolneLia.Api.Text;
+using SolneLia.Api.Web;
 using SolneLia.Office.Member;
 
 public partial class Default_Login : WebUI.Page
@@ -69,7 +70,7 @@ public partial class Default_Login : WebUI.Page
             online.TypeID = 0;
             online.LoginTime = DateTime.Now.ToString();
             online.InsertData();
-            if (Request.QueryString["url"] != null && Request.QueryString["url"] != "" && IsLocalUrl(Request.QueryString["url"]))
+            if (Request.QueryString["url"] != null && Request.QueryString["url"] != "" && Domain.IsLocalUrl(Request.QueryString["url"]))
             {
                 Response.Redirect(Request.QueryString["url"]);
                 return;
@@ -83,26 +84,6 @@ public partial class Default_Login : WebUI.Page
         {
             AlertDiv.InnerHtml = "用户名或密码错误";
         }
-    }
-    private static bool IsLocalUrl(string url)
-    {
-        if (string.IsNullOrEmpty(url) || char.IsWhiteSpace(url[0]))
-        {
-            return false;
-        }
-        foreach (char c in url)
-        {
-            if (char.IsControl(c) || c == '\\')
-            {
-                return false;
-            }
-        }
-        if (url.StartsWith("//"))
-        {
-            return false;
-        }
-        Uri uri;
-        return Uri.TryCreate(url, UriKind.Relative, out uri);
     }
     #endregion
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Web;
 
 namespace SolneLia.Api.Web
@@ -11,6 +12,30 @@ namespace SolneLia.Api.Web
         {
             HttpRequest request = HttpContext.Current.Request;
             return request.Url.GetLeftPart(System.UriPartial.Authority) + request.ApplicationPath.TrimEnd('/') + "/";
+        }
+
+        /// <summary>
+        /// Whether a login page may send the visitor on to this address: a path of this site only.
+        /// </summary>
+        public static bool IsLocalUrl(string url)
+        {
+            if (string.IsNullOrEmpty(url) || char.IsWhiteSpace(url[0]))
+            {
+                return false;
+            }
+            foreach (char c in url)
+            {
+                if (char.IsControl(c) || c == '\\')
+                {
+                    return false;
+                }
+            }
+            if (url.StartsWith("//"))
+            {
+                return false;
+            }
+            Uri uri;
+            return Uri.TryCreate(url, UriKind.Relative, out uri);
         }
     }
 }
