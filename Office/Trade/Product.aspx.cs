@@ -160,7 +160,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
         {
             ds.GetData(int.Parse(((Label)GridView1.Rows[index].FindControl("lblID")).Text));
             ds.Price = decimal.Parse(((TextBox)GridView1.Rows[index].FindControl("txtPrice")).Text);
-            ds.Qty = int.Parse(((TextBox)GridView1.Rows[index].FindControl("txtQty")).Text.Trim());
+            ds.Qty = qty;
             ds.UpdateData(ds.pk_Cart);
         }
 
