@@ -114,7 +114,7 @@ public partial class Project_Member : MyPage
                 ((Label)e.Row.FindControl("lblSex")).Text = "女";
             }
 
-            if (((Label)e.Row.FindControl("lblUser")).Text == Session["UserID"].ToString() || (int)ViewState["RolePower"] == 100)
+            if (MayEdit(e.Row))
             {
                 ((HyperLink)e.Row.FindControl("gvEdit")).ToolTip = ((Label)e.Row.FindControl("lblFullName")).Text;
                 ((HyperLink)e.Row.FindControl("gvEdit")).Attributes.Add("onclick", "editInfo('" + ((Label)e.Row.FindControl("lblID")).Text + "')");
@@ -147,13 +147,19 @@ public partial class Project_Member : MyPage
         GridBind();
     }
 
+    // the member's own row, or any row for full role power
+    private bool MayEdit(GridViewRow row)
+    {
+        return ((Label)row.FindControl("lblUser")).Text == Session["UserID"].ToString() || (int)ViewState["RolePower"] == 100;
+    }
+
     protected void lnbSaveInfo_Click(object sender, EventArgs e)
     {
         SolneLia.Office.Project.Member info = new SolneLia.Office.Project.Member();
         bool allowed = false;
         foreach (GridViewRow row in GridView1.Rows)
         {
-            if (((Label)row.FindControl("lblID")).Text == txtInfoID.Text.Trim() && (((Label)row.FindControl("lblUser")).Text == Session["UserID"].ToString() || (int)ViewState["RolePower"] == 100))
+            if (((Label)row.FindControl("lblID")).Text == txtInfoID.Text.Trim() && MayEdit(row))
             {
                 allowed = true;
             }
