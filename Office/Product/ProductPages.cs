@@ -425,8 +425,7 @@ public class Product_InventoryEdit : SolneLia.Api.UI.MyPage, System.Web.SessionS
         }
         SolneLia.Office.Product.List product = new SolneLia.Office.Product.List();
         product.GetData(int.Parse(this.ViewState["pk_Product"].ToString()));
-        if (((this.Session["UserID"].ToString() != product.fk_User.ToString()) 
-                    && (SolneLia.Office.Sql.GetRolePower(int.Parse(this.Session["UserID"].ToString())) < 100))) {
+        if ((this.MayChangeStock(product) == false)) {
             return;
         }
         int new_product_qty = product.Qty;
@@ -445,8 +444,7 @@ public class Product_InventoryEdit : SolneLia.Api.UI.MyPage, System.Web.SessionS
         }
         SolneLia.Office.Product.List product = new SolneLia.Office.Product.List();
         product.GetData(int.Parse(this.ViewState["pk_Product"].ToString()));
-        if (((this.Session["UserID"].ToString() != product.fk_User.ToString()) 
-                    && (SolneLia.Office.Sql.GetRolePower(int.Parse(this.Session["UserID"].ToString())) < 100))) {
+        if ((this.MayChangeStock(product) == false)) {
             return;
         }
         int new_product_qty = product.Qty;
@@ -459,6 +457,12 @@ public class Product_InventoryEdit : SolneLia.Api.UI.MyPage, System.Web.SessionS
         product.UpdateData(product.pk_Product);
         this.AddInventory(1, new_product_qty);
         SolneLia.Api.UI.Script.RunScript(this, ("setQty(\'" + (new_product_qty.ToString() + "\')")));
+    }
+    
+    // the product's owner, or a user of full role power, as on the edit page
+    private bool MayChangeStock(SolneLia.Office.Product.List product) {
+        return ((this.Session["UserID"].ToString() == product.fk_User.ToString()) 
+                    || (SolneLia.Office.Sql.GetRolePower(int.Parse(this.Session["UserID"].ToString())) >= 100));
     }
     
     private void AddInventory(int typeId, int qty) {
