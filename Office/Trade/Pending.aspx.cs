@@ -88,7 +88,7 @@ public partial class Trade_Pending : MyPage
         if (e.CommandName == "_restore")
         {
             index = Convert.ToInt32(e.CommandArgument);
-            Sql.SqlQuery("update Cart_List set fk_Customer=0 where fk_Customer=" + ((Label)GridView1.Rows[index].FindControl("lblID")).Text + " delete from Cart_Pending where pk_Pending=" + ((Label)GridView1.Rows[index].FindControl("lblID")).Text);
+            Sql.SqlQuery("update Cart_List set fk_Customer=0,CreateUser=" + int.Parse(Session["UserID"].ToString()) + " where fk_Customer=" + ((Label)GridView1.Rows[index].FindControl("lblID")).Text + " delete from Cart_Pending where pk_Pending=" + ((Label)GridView1.Rows[index].FindControl("lblID")).Text);
             Response.Redirect("Product.aspx");
         }
         if (e.CommandName == "_delete")

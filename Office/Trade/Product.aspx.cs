@@ -62,7 +62,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
     private void GridBind1()
     {
         DataTable dt = new DataTable();
-        dt = SolneLia.Office.Sql.SqlQueryDS("select * from View_Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0 order by pk_Cart asc").Tables[0];
+        dt = SolneLia.Office.Sql.SqlQueryDS("select * from View_Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()) + " order by pk_Cart asc").Tables[0];
         GridView1.DataSource = dt;
         GridView1.DataBind();
 
@@ -188,7 +188,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
             info.Remark = txtRemark.Text.Trim();
             int id = info.InsertData();
 
-            SolneLia.Office.Sql.SqlQuery("update Cart_List set fk_Customer=" + id + " where fk_Customer=0 and TypeID=0 and StatusID=0");
+            SolneLia.Office.Sql.SqlQuery("update Cart_List set fk_Customer=" + id + " where fk_Customer=0 and TypeID=0 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()));
 
             GridBind1();
         }
@@ -198,7 +198,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
 
     protected void btnClear_Click(object sender, EventArgs e)
     {
-        SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0");
+        SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()));
         GridBind1();
     }
 
@@ -488,7 +488,7 @@ public partial class Trade_Product : SolneLia.Api.UI.MyPage
                     AddInventory(1, dt.Qty, _invQty, dt.fk_Product);
                 }
                 
-                SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0");
+                SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=0 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()));
                 
                 if (fk_Customer > 0)
                 {

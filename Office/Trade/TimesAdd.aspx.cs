@@ -41,7 +41,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
     private void GridBind1()
     {
         DataTable dt = new DataTable();
-        dt = SolneLia.Office.Sql.SqlQueryDS("select * from View_Cart_List where fk_Customer=0 and TypeID=1 and StatusID=0 order by pk_Cart asc").Tables[0];
+        dt = SolneLia.Office.Sql.SqlQueryDS("select * from View_Cart_List where fk_Customer=0 and TypeID=1 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()) + " order by pk_Cart asc").Tables[0];
         GridView1.DataSource = dt;
         GridView1.DataBind();
 
@@ -163,7 +163,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
     /// <param name="e"></param>
     protected void btnClear_Click(object sender, EventArgs e)
     {
-        SolneLia.Office.Sql.SqlQuery("delete from Cart_List where TypeID=1 and StatusID=0");
+        SolneLia.Office.Sql.SqlQuery("delete from Cart_List where TypeID=1 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()));
         GridBind1();
     }
     #endregion
@@ -509,7 +509,7 @@ public partial class Trade_TimesAdd : SolneLia.Api.UI.MyPage
             }
 
             // 取消购物车记录
-            SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=1 and StatusID=0");
+            SolneLia.Office.Sql.SqlQuery("delete from Cart_List where fk_Customer=0 and TypeID=1 and StatusID=0 and CreateUser=" + int.Parse(Session["UserID"].ToString()));
 
             // 按照商品单独设置积分，因此采用总计计算积分
             int addPoints;

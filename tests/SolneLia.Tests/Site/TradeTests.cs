@@ -51,6 +51,7 @@ namespace SolneLia.Tests.Site
             Db.SqlQuery("delete from Product_Inventory where fk_Product=" + goods);
             Db.SqlQuery("delete from Product_List where ProductName like '" + tag + "%'");
             Db.SqlQuery("delete from Member_List where pk_Member=" + member);
+            Db.SqlQuery("delete from User_List where UserName='" + tag + "'");
         }
 
         // the member box as the pick-list fills it
@@ -65,6 +66,16 @@ namespace SolneLia.Tests.Site
             a.CopyTo(all, 0);
             b.CopyTo(all, a.Length);
             return all;
+        }
+
+        // a second staff member at the cashier, password admin888
+        SiteClient OtherCashier()
+        {
+            Db.SqlQuery("insert into User_List (UserName, Password, FullName, fk_Department, fk_Role) values ('" + tag + "', '7fef6171469e80d32c0559f88b377245', '" + tag + "', 1, 2)");
+            SiteClient other = new SiteClient(SiteClient.Office);
+            other.Get("Login.aspx");
+            other.Post("btnLogin", "登录", "txtUserName", tag, "txtPassword", "admin888");
+            return other;
         }
 
         string Order(string column, int typeId)
@@ -111,15 +122,22 @@ namespace SolneLia.Tests.Site
             StringAssert.Contains("库存不足", client.PostBack(P + "GridView1$ctl02$txtQty", "", P + "GridView1$ctl02$txtQty", "21"));
             StringAssert.Contains("lblTotalAmount\">25.00<", client.PostBack(P + "GridView1$ctl02$txtQty", "", P + "GridView1$ctl02$txtQty", "2"));
 
+            // a second cashier neither sees nor clears the first one's selection, and takes over the held sale
+            SiteClient other = OtherCashier();
+            StringAssert.Contains("lblCounter\">0<", other.Get("Trade/Product.aspx"));
+            other.Post(P + "btnClear", "清空");
+            Assert.AreEqual(1, Db.GetResultCount("Cart_List", "fk_Product=" + goods));
+
             client.Post(P + "btnPending", "挂单", P + "txtRemark", tag);
             Assert.AreEqual(0, Db.GetResultCount("Cart_List", "fk_Customer=0 and fk_Product=" + goods));
-            StringAssert.Contains(tag + "g...", client.PostBack(P + "lnbSearch", "", P + "txtKeyword", tag));
-            client.PostBack(P + "GridView1$ctl02$gvRestore", "");
-            StringAssert.EndsWith("Trade/Product.aspx", client.Url);
+            other.Get("Trade/Pending.aspx");
+            StringAssert.Contains(tag + "g...", other.PostBack(P + "lnbSearch", "", P + "txtKeyword", tag));
+            other.PostBack(P + "GridView1$ctl02$gvRestore", "");
+            StringAssert.EndsWith("Trade/Product.aspx", other.Url);
             Assert.AreEqual(0, Db.GetResultCount("Cart_Pending", "Remark='" + tag + "'"));
 
-            client.PostBack(P + "lnbOrder", "", Picked());
-            StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "确认结算", P + "ddlPayType", "2", P + "txtOrderRemark", tag));
+            other.PostBack(P + "lnbOrder", "", Picked());
+            StringAssert.Contains("结算成功", other.Post(P + "btnOrder", "确认结算", P + "ddlPayType", "2", P + "txtOrderRemark", tag));
             string order = Order("pk_Order", 0);
             Assert.AreEqual("25.00|2", Order("Amount", 0) + "|" + Order("fk_Account", 0));
             Assert.AreEqual("2|25.00", Value("select Qty from Order_Item where fk_Order=" + order) + "|" + Value("select Amount from Order_Item where fk_Order=" + order));
@@ -154,6 +172,10 @@ namespace SolneLia.Tests.Site
             client.PostBack(P + "GridView2$ctl02$gvAdd", "");
             client.PostBack(P + "GridView2$ctl03$gvAdd", "");
             client.PostBack(P + "GridView1$ctl02$txtQty", "", P + "GridView1$ctl02$txtQty", "5");
+            SiteClient other = OtherCashier();
+            StringAssert.Contains("lblCounter\">0<", other.Get("Trade/TimesAdd.aspx"));
+            other.Post(P + "btnClear", "清空");
+            Assert.AreEqual(2, Db.GetResultCount("Cart_List", "fk_Product in (select pk_Product from Product_List where ProductName like '" + tag + "c%')"));
             client.PostBack(P + "lnbOrder", "", With(Picked(), P + "txtRemark", tag));
             StringAssert.Contains("结算成功", client.Post(P + "btnOrder", "确认结算", P + "ddlPayType", "0"));
             Assert.AreEqual("550.00|0", Order("Amount", 3) + "|" + Order("fk_Account", 3));
