@@ -15,6 +15,7 @@ public partial class Default_Order : WebUI.Page
     public string MainCss;
     public decimal Total;
     public int Qty;
+    private static readonly object SubmitLock = new object();
 
     protected void Page_Init(object sender, EventArgs e)
     {
@@ -162,7 +163,9 @@ public partial class Default_Order : WebUI.Page
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        if (GridView1.Rows.Count == 0)
+        //一次只提交一张订单，购物车已下单的商品不再下单
+        lock (SubmitLock)
+        if (GridView1.Rows.Count == 0 || !SolneLia.Office.Sql.IsExist("Member_Cart", "fk_Member", int.Parse(Session["Member_UserID"].ToString()), "StatusID=0 and pk_Cart in (" + CartIdList() + ")"))
         {
             Util.ShowMsg(this.Page, UpdatePanel1, "暂无商品");
         }

@@ -250,8 +250,13 @@ namespace SolneLia.Tests.Site
             client.PostBack(row + "$cbSelect", "", row + "$cbSelect", "on");
             StringAssert.Contains("id=\"lblTotal\">10.0<", client.PostBack("lnbOrder", ""));
             decimal balance = Balance();
+            string form = client.Html, page = client.Url;
             client.Post("btnSubmit", "提交订单", "rblPay", "1");
             StringAssert.EndsWith("/OrderList.aspx", client.Url);
+            // a second click on the same form, the cart already ordered, places no second order
+            client.Html = form;
+            client.Url = page;
+            client.Post("btnSubmit", "提交订单", "rblPay", "1");
             Assert.AreEqual(balance - 10, Balance());
             Assert.AreEqual(8, Int("select Qty from Product_List where pk_Product=" + productId));
             Assert.AreEqual(1, Sql.GetResultCount("Member_Balance", "fk_Member=" + memberId + " and TypeID=1 and AmountTotal=10"));
